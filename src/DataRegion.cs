@@ -37,7 +37,7 @@ public class DataRegion
 		// pos must be set before the layout method runs, because every floor position is an offset
 		// from it. Calling SetPos later does not move the floors or the bounding box.
 		SetPos(pos);
-		if (type == DataRegionSizeType.LEVEL1)
+		if (type == DataRegionSizeType.LEVEL_1)
 		{
 			Level1();
 		}
@@ -412,7 +412,7 @@ public class DataRegion
 
 	public void Level1()
 	{
-		type = DataRegionSizeType.LEVEL1;
+		type = DataRegionSizeType.LEVEL_1;
 		dirtype = DIR.MID;
 		hvtype = HV.VERTICAL;
 		//水平方向

@@ -1,5 +1,4 @@
 using DD;
-using DD.Tools;
 using DG.Tweening;
 using DG.Tweening.Core;
 using System.Collections;
@@ -1835,7 +1834,7 @@ public class GamePlayer : MonoBehaviour
                 UIRoot.Instance.ShowFailUI();
             });
         }
-        GameRoot.Instance.gameCam.curState = Follow.NOTHING;
+        GameRoot.Instance.gameCam.curState = Follow.NONE;
     }
 
     /// <summary>

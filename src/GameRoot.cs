@@ -2,7 +2,6 @@ using DD;
 using DG.Tweening;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Scene singleton that builds each level from DataMap, owns the map, player and cameras, and turns

@@ -196,7 +196,7 @@ public class GameRunningMan : MonoBehaviour
         }
         else
         {
-            type = RunningManType.EMPTY;
+            type = RunningManType.DIALOG_BOX;
         }
 
         if (type == RunningManType.JUMP_SACK)

@@ -1,10 +1,5 @@
 using UnityEngine;
 
-public enum Follow
-{
-    FOLLOW_H = 0,           //水平Follow,跟随水平摄像机
-    FOLLOW_V = 1,           //垂直Follow,跟随垂直摄像机
-}
 /// <summary>
 /// Picks the camera follow mode and centre from the floor under the player. The down ray only hits
 /// layer 10, and the hit collider must sit two levels below a GameFloor whose parent holds the

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameData;
 
 /// <summary>
 /// Tracks the floor ahead of the player. The ray is offset rayJumpDropPosX in the running

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker cube of GameRoot.testCube_prefab, for showing predicted landing points.
+/// </summary>
+public class TestCube : MonoBehaviour
+{
+}
