@@ -409,7 +409,7 @@ namespace UnityEngine
             {
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly) continue;
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly) continue;
                     bool own = t.Assembly == engine;
                     if (own || f.IsPublic || f.IsDefined(typeof(SerializeField), true)) list.Add(f);
                 }
