@@ -35,7 +35,9 @@ public sealed class Host
         bool mask = UI.ButtonPanelMask.gameObject.activeInHierarchy;
         Input.PressMouse();
         PlayerLoop.Frame(FrameTime);
-        if (mask) UI.ClickGameButtonPanelMask();
+        if (!mask) return;
+        UI.ClickGameButtonPanelMask();
+        PlayerLoop.Frame(FrameTime);
     }
 
     /// <summary>The UIRoot button handler name, as the scene's buttons call it; a disabled button does nothing.</summary>
