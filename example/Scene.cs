@@ -265,6 +265,9 @@ public static class Scene
         ui.bird = Element(c, "Bird");
         ui.share = Element(c, "Share");
         ui.facebook = Element(c, "Facebook");
+        // The settings buttons' own places, a column above the settings button.
+        var column = new[] { ui.music, ui.app, ui.bird, ui.share, ui.facebook };
+        for (int i = 0; i < column.Length; i++) column[i].localPosition = new Vector3(-300, -600 + 160 * i, 0);
         ui.setting = Element(c, "Setting");
         ui.comingsoon = Element(c, "ComingSoon", false);
         ui.change = Element(c, "Change");

@@ -166,4 +166,219 @@ public class JobTests : GameTest
         Assert.True(oldMap == null);
         Assert.Equal((0, PlayerState.state_Run), (Player.curFloor, Player.curState));
     }
+
+    /// <summary>The floor item about distance ahead of the player on its floor.</summary>
+    protected GameItem ItemAhead(float distance) =>
+        Player.curGameFloor.arrItem.OrderBy(i => Math.Abs(Player.transform.position.x + (Player.CurDir == PlayerDir.TOTHELEFT ? -distance : distance) - i.transform.position.x)).First();
+
+    [Fact]
+    public void Job08_coins()
+    {
+        Start();
+        host.Tap();
+        var item = ItemAhead(2);
+        GameCoin coin = GamePool.SpawnGameCoin(item);
+        coin.transform.SetParent(item.transform);
+        coin.transform.localPosition = Vector3.up;
+        Printed();
+        Assert.True(WaitUntil(() => GamePref.sInstance.Coin == 1, 2));
+        Assert.Contains("[sound] Sounds/GetCoin", Printed());
+        Assert.False(coin.gameObject.activeSelf);
+        var flying = UI.canvas.GetComponentsInChildren<UICoinRotate>();
+        Assert.Single(flying);
+        Assert.Equal("0", UI.textGold.text);
+        host.Wait(1.1f);
+        Assert.Equal("1", UI.textGold.text);
+        Assert.Empty(UI.canvas.GetComponentsInChildren<UICoinRotate>());
+    }
+
+    [Fact]
+    public void Job09_meeting_a_passer_by()
+    {
+        Start();
+        host.Tap();
+        var item = ItemAhead(2);
+        var man = Player.curGameregion.CreatRunningMan(item.transform.position + Vector3.up * 0.1f, Player.curGameFloor);
+        man.type = RunningManType.DIALOG_BOX;
+        man.state = GameRunningMan.State.IDLE;
+        Printed();
+        Assert.True(WaitUntil(() => Player.curColor == man.curColor, 2));
+        Assert.Contains("[sound] Sounds/ChangeColor", Printed());
+        var line = Assert.Single(UnityEngine.Object.FindObjectsOfType<GameLine>());
+        Assert.Equal(2, line.GetComponent<LineRenderer>().positionCount);
+        var box = Assert.Single(UnityEngine.Object.FindObjectsOfType<GameDialogBox>());
+        Assert.True(box.text.text != "" || box.expression.sprite != null);
+        host.Wait(1.1f);
+        Assert.Equal(man.curColor, Player.matList[0].color);
+    }
+
+    [Fact]
+    public void Job10_sphere_props()
+    {
+        Start();
+        host.Tap();
+        Player.CurDir = PlayerDir.TOTHELEFT;
+        var region = Player.curGameregion;
+        var left = region.CreatProp(PropType.Left_Sphere, region.transform.InverseTransformPoint(Player.transform.position) + Vector3.left * 2 + Vector3.down * 0.1f);
+        var right = region.CreatProp(PropType.Right_Sphere, left.transform.localPosition + Vector3.right * 4);
+        left.SetOther(right);
+        right.SetOther(left);
+        float y = left.transform.localPosition.y;
+        Printed();
+        Assert.True(WaitUntil(() => Player.CurDir == PlayerDir.TOTHERIGHT, 2));
+        Assert.Contains("[sound] Sounds/TouchLeft", Printed());
+        host.Wait(0.6f);
+        Assert.True(left.transform.localPosition.y >= y + 2);
+        Assert.Equal(Vector3.one, left.sphere.localScale);
+    }
+
+    [Fact]
+    public void Job11_pause_and_resume()
+    {
+        Start();
+        host.Tap();
+        host.Click("ClickPause");
+        Assert.Equal((GameState.PAUSE, 0f), (Root.CurGameState, Time.timeScale));
+        Assert.Null(DDPool.music);
+        var at = Player.transform.position;
+        host.Wait(1);
+        Assert.Equal(at, Player.transform.position);
+        Assert.True(UI.resume.gameObject.activeInHierarchy && UI.resume.localScale.x == 1);
+        Printed();
+        host.Click("ClickResume");
+        Assert.Equal((GameState.GAME, 1f), (Root.CurGameState, Time.timeScale));
+        Assert.Contains("[music] bgmusic/bg0music", Printed());
+        host.Wait(0.5f);
+        Assert.NotEqual(at, Player.transform.position);
+    }
+
+    [Fact]
+    public void Job12_settings_and_music()
+    {
+        Start();
+        var buttons = new[] { UI.music, UI.app, UI.bird, UI.share, UI.facebook };
+        host.Click("Click_Setting");
+        host.Wait(0.6f);
+        Assert.All(buttons, b => Assert.Equal(Vector3.one, b.localScale));
+        Assert.Equal(5, buttons.Select(b => b.localPosition).Distinct().Count());
+        host.Click("Click_Setting");
+        host.Wait(0.6f);
+        Assert.All(buttons, b => Assert.Equal(Vector3.zero, b.localScale));
+
+        host.Click("ClickMusic");
+        Assert.Null(DDPool.music);
+        Assert.Equal(UI.noPlayMusic, UI.music.GetComponent<Image>().sprite);
+        PlayerPrefs.folder = prefs;
+        Assert.False(DDPool.GetMusicEnabled());
+        Printed();
+        host.Click("ClickMusic");
+        Assert.Equal("bgmusic/bg0music", DDPool.music);
+        Assert.Equal(UI.playMusic, UI.music.GetComponent<Image>().sprite);
+    }
+
+    [Fact]
+    public void Job13_platform_buttons()
+    {
+        Start();
+        Printed();
+        foreach (var name in new[] { "ClickShare", "ClickTwitter", "ClickFacebook", "ClickMoreApps", "ClickReview" }) host.Click(name);
+        Assert.Equal(new[] { "share sheet", "Twitter page", "Facebook page", "more apps page", "store review page" },
+            Printed().Split('\n').Where(l => l.StartsWith("[open] ")).Select(l => l.Substring(7).Trim()));
+    }
+
+    [Fact]
+    public void Job14_remove_ads()
+    {
+        Start();
+        Printed();
+        host.Click("ClickRemoveAds");
+        string printed = Printed();
+        Assert.Contains("[store] buy item01", printed);
+        Assert.Contains("Error: ", printed);
+        Assert.DoesNotContain("removed", printed);
+        Assert.False(DDAd.IsNoAd());
+        DDAd.sInstance.SetBuyNoADSuccess(true);
+        host.Click("ClickRemoveAds");
+        printed = Printed();
+        Assert.Contains("[message] You aleady bought it.", printed);
+        Assert.DoesNotContain("[store]", printed);
+    }
+
+    [Fact]
+    public void Job15_change_skin()
+    {
+        Start();
+        host.Click("ChangeSkin");
+        Assert.True(UI.comingsoon.gameObject.activeSelf);
+        host.Click("ChangeSkin");
+        Assert.False(UI.comingsoon.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Job16_chinese()
+    {
+        Environment.SetEnvironmentVariable("LANG", "zh_CN.UTF-8");
+        Start();
+        Assert.Equal(UI.cn_title, UI.title.GetComponent<Image>().sprite);
+        Assert.True(UI.loveEffect.activeSelf);
+        Assert.Equal("第1关", UI.textLevel.text);
+        for (int seed = 0; ; seed++)
+        {
+            UnityEngine.Random.InitState(seed);
+            float v = UnityEngine.Random.value;
+            if (v < 0.3f || v >= 0.7f) continue;
+            UnityEngine.Random.InitState(seed);
+            break;
+        }
+        host.Tap();
+        Player.SayLoveYou();
+        var box = UnityEngine.Object.FindObjectsOfType<GameDialogBox>().Single();
+        Assert.Equal("喜欢你!", box.text.text);
+        OpenFloorAhead();
+        Assert.True(WaitUntil(() => Root.CurGameState == GameState.FAIL, 5));
+        host.Wait(1.1f);
+        Assert.True(UI.cn_fail.gameObject.activeSelf);
+        Assert.Equal(("1", ""), (UI.cn_fail_level_text.text, UI.textPl_level.text));
+        Root.good_ending = true;
+        UI.ShowSuccessUI();
+        Assert.True(UI.cnCongratulation.gameObject.activeSelf);
+        Assert.Equal(("1", UI.sp_胜利), (UI.cnTextPl_level.text, UI.CN_胜利加油.sprite));
+    }
+
+    [Fact]
+    public void Job17_footsteps()
+    {
+        Start();
+        host.Tap();
+        var steps = Player.model.GetComponent<AnimationEvent>();
+        Printed();
+        steps.PlayRunningSound_Left();
+        steps.PlayRunningSound_Right();
+        Assert.Equal(new[] { "[sound] Sounds/Running_Left", "[sound] Sounds/Running_Right" }, Printed().Trim().Split('\n').Select(l => l.Trim()));
+    }
+
+    [Fact]
+    public void Job18_saved_values_survive_a_restart()
+    {
+        Start();
+        host.Tap();
+        var item = ItemAhead(2);
+        GameCoin coin = GamePool.SpawnGameCoin(item);
+        coin.transform.SetParent(item.transform);
+        coin.transform.localPosition = Vector3.up;
+        Assert.True(WaitUntil(() => GamePref.sInstance.Coin == 1, 2));
+        Assert.True(TapUntil(() => Root.CurGameState == GameState.SUCCESS, 60));
+        host.Tap();
+        host.Click("ClickMusic");
+        host.Wait(1.1f);
+        int best = GamePref.sInstance.Cup;
+        Assert.True(best >= 10);
+
+        Printed();
+        host = new Host(prefs);
+        Assert.DoesNotContain("[music]", Printed());
+        host.Wait(0.6f);
+        Assert.Equal(("1", best.ToString(), "Level 2"), (UI.textGold.text, UI.textCup.text, UI.textLevel.text));
+        Assert.False(DDPool.GetMusicEnabled());
+    }
 }

@@ -49,6 +49,17 @@ namespace UnityEngine
             return (T)map[original];
         }
 
+        /// <summary>Every active component of type T (the host's and tests' look-up).</summary>
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            var found = new List<T>();
+            foreach (var go in PlayerLoop.objects)
+                if (!go.destroyed && go.activeInHierarchy)
+                    foreach (var c in go.components)
+                        if (c is T t && !c.destroyed) found.Add(t);
+            return found.ToArray();
+        }
+
         /// <summary>Destroys the object at the end of the frame.</summary>
         public static void Destroy(Object obj)
         {
