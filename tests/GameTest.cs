@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -65,6 +66,28 @@ public abstract class GameTest : IDisposable
         }
         return done();
     }
+
+    /// <summary>Hides the floor blocks ahead of the player on its floor, so that running on means falling.</summary>
+    protected void OpenFloorAhead()
+    {
+        var floor = Player.curGameFloor;
+        foreach (var item in floor.arrItem)
+        {
+            float ahead = (item.transform.position.x - Player.transform.position.x) * (Player.CurDir == PlayerDir.TOTHELEFT ? -1 : 1);
+            if (ahead > 1f) item.gameObject.SetActive(false);
+        }
+    }
+
+    protected void Fail()
+    {
+        host.Tap();
+        OpenFloorAhead();
+        Assert.True(WaitUntil(() => Root.CurGameState == GameState.FAIL, 5));
+    }
+
+    /// <summary>The floor item about distance ahead of the player on its floor.</summary>
+    protected GameItem ItemAhead(float distance) =>
+        Player.curGameFloor.arrItem.OrderBy(i => Math.Abs(Player.transform.position.x + (Player.CurDir == PlayerDir.TOTHELEFT ? -distance : distance) - i.transform.position.x)).First();
 
     public void Dispose()
     {

@@ -9,24 +9,6 @@ using Xunit;
 /// <summary>One short test for each job of the game, played as the example plays it.</summary>
 public class JobTests : GameTest
 {
-    /// <summary>Hides the floor blocks ahead of the player on its floor, so that running on means falling.</summary>
-    protected void OpenFloorAhead()
-    {
-        var floor = Player.curGameFloor;
-        foreach (var item in floor.arrItem)
-        {
-            float ahead = (item.transform.position.x - Player.transform.position.x) * (Player.CurDir == PlayerDir.TOTHELEFT ? -1 : 1);
-            if (ahead > 1f) item.gameObject.SetActive(false);
-        }
-    }
-
-    protected void Fail()
-    {
-        host.Tap();
-        OpenFloorAhead();
-        Assert.True(WaitUntil(() => Root.CurGameState == GameState.FAIL, 5));
-    }
-
     static void SaveValues(string folder, params (string key, int value)[] values)
     {
         PlayerPrefs.folder = folder;
@@ -167,10 +149,6 @@ public class JobTests : GameTest
         Assert.Equal((0, PlayerState.state_Run), (Player.curFloor, Player.curState));
     }
 
-    /// <summary>The floor item about distance ahead of the player on its floor.</summary>
-    protected GameItem ItemAhead(float distance) =>
-        Player.curGameFloor.arrItem.OrderBy(i => Math.Abs(Player.transform.position.x + (Player.CurDir == PlayerDir.TOTHELEFT ? -distance : distance) - i.transform.position.x)).First();
-
     [Fact]
     public void Job08_coins()
     {
@@ -198,8 +176,10 @@ public class JobTests : GameTest
         Start();
         host.Tap();
         var item = ItemAhead(2);
-        var man = Player.curGameregion.CreatRunningMan(item.transform.position + Vector3.up * 0.1f, Player.curGameFloor);
-        man.type = RunningManType.DIALOG_BOX;
+        GameRunningMan man;
+        // A passer-by of no special kind, as the region builds it.
+        while ((man = Player.curGameregion.CreatRunningMan(item.transform.position + Vector3.up * 0.1f, Player.curGameFloor)).type != RunningManType.DIALOG_BOX)
+            man.gameObject.SetActive(false);
         man.state = GameRunningMan.State.IDLE;
         Printed();
         Assert.True(WaitUntil(() => Player.curColor == man.curColor, 2));
