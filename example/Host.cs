@@ -1,7 +1,6 @@
 // The host's part (not the engine's code): starts the scene and runs the player loop at 60 frames
 // a second, turning the typed commands into taps, button clicks and waits, and describing the screen.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using DD;
 using UnityEngine;
@@ -40,14 +39,22 @@ public sealed class Host
         PlayerLoop.Frame(FrameTime);
     }
 
-    /// <summary>The UIRoot button handler name, as the scene's buttons call it; a disabled button does nothing.</summary>
+    /// <summary>
+    /// Clicks the button that calls the UIRoot handler name, as the scene's buttons do: only a button
+    /// that is on screen (active, not scaled away, not disabled) can be clicked. False for an
+    /// unknown name.
+    /// </summary>
     public bool Click(string name)
     {
-        var method = typeof(UIRoot).GetMethod(name, BindingFlags.Public | BindingFlags.Instance, Type.EmptyTypes);
-        if (method == null) return false;
-        var buttons = new Dictionary<string, RectTransform> { ["ClickPause"] = UI.Pause };
-        if (buttons.TryGetValue(name, out var element) && !element.GetComponent<Button>().enabled) return true;
-        method.Invoke(UI, null);
+        if (!Scene.Buttons.TryGetValue(name, out var element)) return false;
+        var button = element.GetComponent<Button>();
+        if (!element.gameObject.activeInHierarchy || element.localScale.x <= 0 || (button != null && !button.enabled))
+        {
+            Console.WriteLine("(" + name + " is not on screen)");
+            return true;
+        }
+        try { typeof(UIRoot).GetMethod(name).Invoke(UI, null); }
+        catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
         PlayerLoop.Frame(FrameTime);
         return true;
     }

@@ -1,6 +1,7 @@
 // The host's part (not the engine's or the maker's code): the game's scene and prefabs built in code
 // as blank placeholders carrying exactly the components, fields, names, layers, tags and colliders
 // that the game's scripts read, and the prefabs registered where GamePool and GameRegion load them.
+using System.Collections.Generic;
 using DD;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -11,6 +12,9 @@ public static class Scene
     const int FloorLayer = 10, EndLayer = 11, WallLayer = 12, ManLayer = 16;
 
     static Transform prefabs;
+
+    /// <summary>The element on screen that calls each UIRoot button handler.</summary>
+    public static readonly Dictionary<string, RectTransform> Buttons = new Dictionary<string, RectTransform>();
 
     static GameObject Make(string name, Transform parent)
     {
@@ -321,5 +325,22 @@ public static class Scene
         ui.playMusic = Sprite("playMusic");
         ui.noPlayMusic = Sprite("noPlayMusic");
         ui.music.GetComponent<Image>().sprite = ui.playMusic;
+
+        Buttons.Clear();
+        Buttons["ClickGameButtonPanelMask"] = ui.ButtonPanelMask;
+        Buttons["ClickMale"] = ui.male;
+        Buttons["ClickFemale"] = ui.female;
+        Buttons["ClickPause"] = ui.Pause;
+        Buttons["ClickResume"] = ui.resume;
+        Buttons["Click_Save"] = ui.save;
+        Buttons["Click_Setting"] = ui.setting;
+        Buttons["ChangeSkin"] = ui.change;
+        Buttons["ClickReview"] = ui.collect;
+        Buttons["ClickRemoveAds"] = ui.banads;
+        Buttons["ClickMusic"] = ui.music;
+        Buttons["ClickMoreApps"] = ui.app;
+        Buttons["ClickTwitter"] = ui.bird;
+        Buttons["ClickShare"] = ui.share;
+        Buttons["ClickFacebook"] = ui.facebook;
     }
 }

@@ -241,25 +241,30 @@ public class JobTests : GameTest
         host.Wait(0.6f);
         Assert.All(buttons, b => Assert.Equal(Vector3.one, b.localScale));
         Assert.Equal(5, buttons.Select(b => b.localPosition).Distinct().Count());
-        host.Click("Click_Setting");
-        host.Wait(0.6f);
-        Assert.All(buttons, b => Assert.Equal(Vector3.zero, b.localScale));
 
         host.Click("ClickMusic");
         Assert.Null(DDPool.music);
         Assert.Equal(UI.noPlayMusic, UI.music.GetComponent<Image>().sprite);
         PlayerPrefs.folder = prefs;
         Assert.False(DDPool.GetMusicEnabled());
-        Printed();
         host.Click("ClickMusic");
         Assert.Equal("bgmusic/bg0music", DDPool.music);
         Assert.Equal(UI.playMusic, UI.music.GetComponent<Image>().sprite);
+
+        host.Click("Click_Setting");
+        host.Wait(0.6f);
+        Assert.All(buttons, b => Assert.Equal(Vector3.zero, b.localScale));
+        Printed();
+        host.Click("ClickMusic");
+        Assert.Contains("(ClickMusic is not on screen)", Printed());
     }
 
     [Fact]
     public void Job13_platform_buttons()
     {
         Start();
+        host.Click("Click_Setting");
+        host.Wait(0.6f);
         Printed();
         foreach (var name in new[] { "ClickShare", "ClickTwitter", "ClickFacebook", "ClickMoreApps", "ClickReview" }) host.Click(name);
         Assert.Equal(new[] { "share sheet", "Twitter page", "Facebook page", "more apps page", "store review page" },
@@ -349,7 +354,11 @@ public class JobTests : GameTest
         Assert.True(WaitUntil(() => GamePref.sInstance.Coin == 1, 2));
         Assert.True(TapUntil(() => Root.CurGameState == GameState.SUCCESS, 60));
         host.Tap();
+        host.Click("ClickPause");
+        host.Click("Click_Setting");
+        host.Wait(0.6f);
         host.Click("ClickMusic");
+        host.Click("ClickResume");
         host.Wait(1.1f);
         int best = GamePref.sInstance.Cup;
         Assert.True(best >= 10);
