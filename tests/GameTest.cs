@@ -89,6 +89,16 @@ public abstract class GameTest : IDisposable
     protected GameItem ItemAhead(float distance) =>
         Player.curGameFloor.arrItem.OrderBy(i => Math.Abs(Player.transform.position.x + (Player.CurDir == PlayerDir.TOTHELEFT ? -distance : distance) - i.transform.position.x)).First();
 
+    /// <summary>A coin on the floor item distance ahead, placed as GameItem.CreatCoin places one.</summary>
+    protected GameCoin CoinAhead(float distance)
+    {
+        var item = ItemAhead(distance);
+        GameCoin coin = GamePool.SpawnGameCoin(item);
+        coin.transform.SetParent(item.transform);
+        coin.transform.localPosition = Vector3.up;
+        return coin;
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);

@@ -154,10 +154,7 @@ public class JobTests : GameTest
     {
         Start();
         host.Tap();
-        var item = ItemAhead(2);
-        GameCoin coin = GamePool.SpawnGameCoin(item);
-        coin.transform.SetParent(item.transform);
-        coin.transform.localPosition = Vector3.up;
+        var coin = CoinAhead(2);
         Printed();
         Assert.True(WaitUntil(() => GamePref.sInstance.Coin == 1, 2));
         Assert.Contains("[sound] Sounds/GetCoin", Printed());
@@ -347,10 +344,7 @@ public class JobTests : GameTest
     {
         Start();
         host.Tap();
-        var item = ItemAhead(2);
-        GameCoin coin = GamePool.SpawnGameCoin(item);
-        coin.transform.SetParent(item.transform);
-        coin.transform.localPosition = Vector3.up;
+        var coin = CoinAhead(2);
         Assert.True(WaitUntil(() => GamePref.sInstance.Coin == 1, 2));
         Assert.True(TapUntil(() => Root.CurGameState == GameState.SUCCESS, 60));
         host.Tap();
