@@ -6338,13 +6338,15 @@ public class GameRegion : MonoBehaviour
         }
         else if (name == "Size1_14")
         {
-            // Size1_14 shrinks the items of row 6 with SetScale0, but this branch grows the row 6
-            // transform itself.
+            // Size1_14 shrinks the items of row 6 with SetScale0, so this grows those items back.
             for (int i = 0; i < arr_Child.Length; i++)
             {
                 if (i == 6)
                 {
-                    arr_Child[i].transform.DOScale(1, 0.4f);
+                    for (int j = 0; j < arr_Child[i].arrItem.Length; j++)
+                    {
+                        arr_Child[i].arrItem[j].transform.DOScale(1, 0.4f);
+                    }
                 }
             }
         }

@@ -155,16 +155,23 @@ public class RuleTests : GameTest
     {
         Start();
         host.Tap();
-        var region = Player.curGameregion;
-        region.name = "Size8";
-        var floor = region.arr_Child[1];
-        floor.left.transform.localScale = Vector3.zero;
-        floor.right.transform.localScale = Vector3.zero;
-        ManAhead(RunningManType.CLOSE);
+        // A Size1_14 region, built as GameRoot builds one, beside the map.
+        var pos = new Vector3(100, 0, 0);
+        var region = Object.Instantiate(Root.gameRegion_prefab, Root.gameMap.transform);
+        region.SetDataRegion(new DataRegion(DataRegionSizeType.V_M_长10_10层, pos));
+        region.SetStartPosition(pos, 99, 0);
+        region.Size1_14();
+        var hidden = region.arr_Child[6].arrItem;
+        Assert.All(hidden, i => Assert.Equal(Vector3.zero, i.transform.localScale));
+        var man = region.GetComponentsInChildren<GameRunningMan>().Single(m => m.type == RunningManType.CLOSE);
+        man.state = GameRunningMan.State.IDLE;
+        Player.transform.position = man.transform.position + Vector3.right * 0.8f;
+        Player.CurDir = PlayerDir.TOTHELEFT;
         Printed();
-        Assert.True(WaitUntil(() => floor.left.transform.localScale == Vector3.one, 2));
+        Assert.True(WaitUntil(() => hidden.All(i => i.transform.localScale == Vector3.one), 2));
         Assert.Contains("[sound] Sounds/填坑声音", Printed());
-        Assert.Equal(Vector3.one, floor.right.transform.localScale);
+        region.ResetGameRegion();
+        Assert.All(hidden, i => Assert.Equal(Vector3.zero, i.transform.localScale));
     }
 
     [Fact]
