@@ -173,10 +173,13 @@ public class JobTests : GameTest
         Start();
         host.Tap();
         var item = ItemAhead(2);
-        GameRunningMan man;
-        // A passer-by of no special kind, as the region builds it.
-        while ((man = Player.curGameregion.CreatRunningMan(item.transform.position + Vector3.up * 0.1f, Player.curGameFloor)).type != RunningManType.DIALOG_BOX)
-            man.gameObject.SetActive(false);
+        // A passer-by of no special kind (neither jump sack nor plane), as the region builds one.
+        GameRunningMan man = null;
+        for (int i = 0; i < 50 && (man == null || man.type == RunningManType.JUMP_SACK || man.type == RunningManType.PLANE); i++)
+        {
+            if (man != null) man.gameObject.SetActive(false);
+            man = Player.curGameregion.CreatRunningMan(item.transform.position + Vector3.up * 0.1f, Player.curGameFloor);
+        }
         man.state = GameRunningMan.State.IDLE;
         Printed();
         Assert.True(WaitUntil(() => Player.curColor == man.curColor, 2));
