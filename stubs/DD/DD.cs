@@ -117,7 +117,7 @@ namespace DD
 
         public static bool GetMusicEnabled() => PlayerPrefs.GetInt(MusicKey, 1) == 1;
         public static void SetMusicEnabled(bool on) { PlayerPrefs.SetInt(MusicKey, on ? 1 : 0); PlayerPrefs.Save(); }
-        public static bool GetAudioEnabled() => PlayerPrefs.GetInt(AudioKey, 1) == 1;
+        static bool GetAudioEnabled() => PlayerPrefs.GetInt(AudioKey, 1) == 1;
         public static void SetAudioEnabled(bool on) { PlayerPrefs.SetInt(AudioKey, on ? 1 : 0); PlayerPrefs.Save(); }
 
         /// <summary>The music that is playing, or null.</summary>

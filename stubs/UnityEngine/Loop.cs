@@ -103,9 +103,7 @@ namespace UnityEngine
         {
             Time.frameCount++;
             Time.unscaledDeltaTime = deltaTime;
-            Time.unscaledTime += deltaTime;
             Time.deltaTime = deltaTime * Time.timeScale;
-            Time.time += Time.deltaTime;
 
             Starts();
             fixedAccumulator += Time.deltaTime;
@@ -178,7 +176,7 @@ namespace UnityEngine
             Physics.Clear();
             fixedAccumulator = 0;
             Time.timeScale = 1;
-            Time.time = Time.unscaledTime = Time.deltaTime = Time.unscaledDeltaTime = 0;
+            Time.deltaTime = Time.unscaledDeltaTime = 0;
             Time.frameCount = 0;
             Input.Clear();
             Resources.Clear();
@@ -226,8 +224,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime => 0.02f;
         public static float timeScale { get; set; } = 1;
-        public static float time { get; internal set; }
-        public static float unscaledTime { get; internal set; }
         public static int frameCount { get; internal set; }
     }
 

@@ -173,7 +173,6 @@ namespace UnityEngine
     {
         bool _enabled = true;
         public bool enabled { get => _enabled; set => _enabled = value; }
-        public bool isActiveAndEnabled => _enabled && gameObject.activeInHierarchy;
     }
 
     public class YieldInstruction { }
@@ -265,7 +264,6 @@ namespace UnityEngine
             set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
         }
 
-        public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
@@ -302,9 +300,6 @@ namespace UnityEngine
             }
             if (!wasActive && gameObject.activeInHierarchy) PlayerLoop.AwakeTree(gameObject);
         }
-
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
 
         /// <summary>The child with that name ("a/b" walks down), or null.</summary>
         public Transform Find(string path)
