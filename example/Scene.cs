@@ -79,7 +79,7 @@ public static class Scene
             go.layer = FloorLayer;
             Box(go, new Vector3(DALTELIO_Data.row_half_width * 2, DALTELIO_Data.row_half_high * 2, 1), Vector3.zero);
         }
-        foreach (var s in new[] { "S1", "S2", "S3" }) Mesh(Make(s, go.transform), name);
+        foreach (var s in new[] { "S1", "S2", "S3" }) Make(s, go.transform);
         return go;
     }
 
@@ -164,11 +164,7 @@ public static class Scene
 
         var number = Prefab<GameNumber>("GameNumber");
         var digits = new GameObject[10];
-        for (int i = 0; i < 10; i++)
-        {
-            digits[i] = Prefab(i.ToString());
-            Mesh(digits[i], "digit");
-        }
+        for (int i = 0; i < 10; i++) digits[i] = Prefab(i.ToString());
         (number.g0, number.g1, number.g2, number.g3, number.g4) = (digits[0], digits[1], digits[2], digits[3], digits[4]);
         (number.g5, number.g6, number.g7, number.g8, number.g9) = (digits[5], digits[6], digits[7], digits[8], digits[9]);
         root.gameNumber_prefab = number;
@@ -186,17 +182,13 @@ public static class Scene
         root.testCube_prefab = Prefab<TestCube>("TestCube");
 
         var coin = Prefab("GameCoin", "Prefabs/GameCoin");
-        Mesh(coin, "coin");
         Box(coin, new Vector3(0.5f, 0.5f, 0.5f), Vector3.zero, true);
         root.coin_prefab = coin.AddComponent<GameCoin>();
 
         root.uiCoinPrefab = Prefab("UICoin", "UI/UICoin");
         root.uiCoinPrefab.AddComponent<RectTransform>();
-        root.uiCoinPrefab.AddComponent<Image>();
         root.uiCoinPrefab.AddComponent<UICoinRotate>();
-        var jumpsack = Prefab("UIJumpsack", "UI/UIJumpsack");
-        jumpsack.AddComponent<RectTransform>();
-        jumpsack.AddComponent<Image>();
+        Prefab("UIJumpsack", "UI/UIJumpsack").AddComponent<RectTransform>();
 
         root.line_Prefab = Resources.Load<GameLine>("Prefabs/GameLine");
         root.femaleArr = new[] { Model("Female1"), Model("Female2") };
@@ -204,16 +196,14 @@ public static class Scene
 
         for (int s = 1; s <= 3; s++)
             foreach (var part in new[] { "Top", "Bottom" })
-                Mesh(Prefab("Style" + s + part, "Style" + s + "/" + part), "style" + s);
+                Prefab("Style" + s + part, "Style" + s + "/" + part);
 
         var cam = Make("GameCamera", scene);
         cam.AddComponent<Camera>();
         root.gameCam = cam.AddComponent<DALTELIO_Camera>();
         // The scene's camera waits for the player's rays to pick a follow mode.
         root.gameCam.curState = Follow.NONE;
-        var bgCam = Make("BgCamera", scene);
-        bgCam.AddComponent<Camera>();
-        root.bgCam = bgCam.AddComponent<BgCamera>();
+        root.bgCam = Make("BgCamera", scene).AddComponent<BgCamera>();
 
         var bg = Make("GameBg", scene);
         bg.AddComponent<SpriteRenderer>();
