@@ -35,7 +35,7 @@ namespace DD
         public static void DelayCall(string key, float seconds, Action action) => Add(key, seconds, action);
 
         /// <summary>True while a keyed call has not run yet.</summary>
-        public static bool DelayContains(string key) => calls.Exists(c => c.key == key);
+        public static bool DelayContains(string key) => instance != null && calls.Exists(c => c.key == key);
 
         void Update()
         {
