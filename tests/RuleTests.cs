@@ -193,4 +193,23 @@ public class RuleTests : GameTest
         Assert.True(shape.gameObject.activeSelf);
         Assert.Equal(Vector3.zero, item.disBottom.transform.localPosition);
     }
+
+    [Fact]
+    public void A_branch_leaves_its_junction_on_the_other_side_and_ends_at_a_top()
+    {
+        PlayerPrefs.folder = prefs;
+        GamePref.sInstance.CurrentLevel = 8;
+        var map = new DataMap();
+        map.Init();
+        Assert.Equal(2, map.lineCount);
+        var branch = map.list.Where(r => r.lineNumber == 2).ToList();
+        Assert.Equal(DataRegionSizeType.TOP, branch.Last().type);
+        var junction = map.list.Single(r => r.nodeList.Count == 2);
+        Assert.Same(branch[0], junction.nodeList[1]);
+        Assert.NotEqual(DIR.MID, junction.nodeList[0].dirtype);
+        Assert.NotEqual(junction.nodeList[0].dirtype, branch[0].dirtype);
+        for (int i = 0; i < map.list.Count; i++)
+            for (int j = i + 1; j < map.list.Count; j++)
+                Assert.False(map.list[i].IsIntersect(map.list[j]));
+    }
 }
