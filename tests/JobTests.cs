@@ -140,6 +140,8 @@ public class JobTests : GameTest
         Assert.True(WaitUntil(() => Root.CurGameState == GameState.SUCCESS, 10));
         Assert.Equal(("level 1", "compeleted"), (UI.textPl_level.text, UI.textPl_complete.text));
         Assert.Equal(Root.good_ending ? "Congratulation!" : "Come on!", UI.textPl_Congratulation.text);
+        bool fireworks = UnityEngine.Object.FindObjectsOfType<ParticleSystem>().Any(p => p.name.StartsWith("firework", StringComparison.OrdinalIgnoreCase));
+        Assert.Equal(Root.good_ending, fireworks);
         var oldMap = Root.gameMap;
         host.Tap();
         Assert.Equal(GameState.GAME, Root.CurGameState);
