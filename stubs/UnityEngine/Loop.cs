@@ -146,7 +146,7 @@ namespace UnityEngine
                 else if (o is Component c)
                 {
                     c.gameObject.components.Remove(c);
-                    Forget(c);
+                    c.destroyed = true;
                 }
                 else o.destroyed = true;
             }
@@ -158,11 +158,10 @@ namespace UnityEngine
         static void Kill(GameObject go)
         {
             go.destroyed = true;
-            foreach (var c in go.components) Forget(c);
+            foreach (var c in go.components) c.destroyed = true;
             foreach (var child in go.transform.children) Kill(child.gameObject);
         }
 
-        static void Forget(Component c) => c.destroyed = true;
 
         /// <summary>Destroys every object at once and sets time, input and the loop back to the start.</summary>
         public static void Reset()
