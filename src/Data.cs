@@ -13,9 +13,10 @@ public class DataFloor
         arr = new DataItem[length];
         for (int _i = 0; _i < length; _i++)
         {
-            DataItem item = new DataItem();
+            DataItem item = new DataItem(_i, Vector3.zero);
             float _length = item.length;
             Vector3 pos = new Vector3(-length * 0.5f * _length + _length * 0.5f + _length * _i, 0, 0) + posFloor;
+            item.pos = pos;
             arr[_i] = item;
         }
     }

@@ -66,11 +66,15 @@ public class Ray_RunDrop : MonoBehaviour {
                 if (player.curState == PlayerState.state_Run)
                 {
                     player.RunDrop();
-                    // first and second are reset only when the drop actually fires. If the player
-                    // stops running after leaving the floor, the check stays in its second stage.
                     first = true;
                     second = false;
                 }
+            }
+            else
+            {
+                // The floor is back: the gap was a seam, so the next miss starts over at stage one.
+                first = true;
+                second = false;
             }
         }
           

@@ -74,6 +74,8 @@ public class JobTests : GameTest
         Assert.Equal(DataRegionSizeType.BOTTOM, main.First().type);
         Assert.Equal(DataRegionSizeType.TOP, main.Last().type);
         Assert.Equal(a.list.Select(r => (r.type, r.pos, r.number, r.lineNumber)), b.list.Select(r => (r.type, r.pos, r.number, r.lineNumber)));
+        var floor = main.First().arr[0];
+        Assert.Equal((9, floor.posFloor + new Vector3(4.5f, 0, 0), 1f), (floor.arr[9].index, floor.arr[9].pos, floor.arr[9].length));
     }
 
     [Fact]
@@ -99,7 +101,14 @@ public class JobTests : GameTest
     public void Job05_fall_and_fail()
     {
         Start();
-        Fail();
+        host.Tap();
+        // Two seams in the floor ahead, each narrower than the 0.2 that running off an edge takes.
+        var dir = Player.CurDir;
+        foreach (var item in new[] { ItemAhead(1.5f), ItemAhead(3.5f) }) item.transform.position += Vector3.right * (dir == PlayerDir.TOTHELEFT ? -0.15f : 0.15f);
+        Assert.True(WaitUntil(() => Player.CurDir != dir, 2));
+        Assert.Equal((GameState.GAME, PlayerState.state_Run), (Root.CurGameState, Player.curState));
+        OpenFloorAhead();
+        Assert.True(WaitUntil(() => Root.CurGameState == GameState.FAIL, 5));
         host.Wait(1.6f);
         Assert.Null(DDPool.music);
         Assert.Contains("[sound] Sounds/Fail", Printed());
