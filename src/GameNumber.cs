@@ -42,7 +42,7 @@ public class GameNumber : MonoBehaviour {
         {
             SetFourNumber();
         }
-        else
+        else if (list.Count > 4)
             SetBeyongFourNumber();
     }
 

@@ -1865,7 +1865,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Func_V_M_长10_5层_5()
     {
-        regionName = RegionName.V_M_长10_5层_4;
+        regionName = RegionName.V_M_长10_5层_5;
         if (data != null)
         {
             hvType = data.hvtype;
@@ -5495,7 +5495,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_5");
+        name = string.Format("Size5_6");
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5564,6 +5564,8 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
             }
         }
+
+        SetPivotAndWidthHigh();
     }
 
     /// <summary>
