@@ -69,7 +69,11 @@ public class EndCharter : MonoBehaviour
 
     public void ChangeOPModel(PlayerSex sex)
     {
+        // The old model is only destroyed at the end of the frame, so it is hidden from the
+        // material lookups below, which gather matList anew.
         Destroy(Model);
+        Model.SetActive(false);
+        matList.Clear();
         if (sex == PlayerSex.MALE)
         {
             var list = GameRoot.Instance.femaleArr;

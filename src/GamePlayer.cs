@@ -285,13 +285,17 @@ public class GamePlayer : MonoBehaviour
 
     /// <summary>
     /// Swaps the model only when one already exists; with no model the later calls need one set
-    /// elsewhere. Materials are gathered again and appended to matList.
+    /// elsewhere. On a swap matList is cleared and gathered again without the old model.
     /// </summary>
     public void RandomModel(PlayerSex sex)
     {
         if (model)
         {
+            // The old model is only destroyed at the end of the frame, so it is hidden from the
+            // material lookups below, which gather matList anew.
             Destroy(model.gameObject);
+            model.SetActive(false);
+            matList.Clear();
             if (sex == PlayerSex.FEMALE)
             {
                 GameObject[] girls = GameRoot.Instance.femaleArr;
@@ -417,7 +421,7 @@ public class GamePlayer : MonoBehaviour
 
     /// <summary>
     /// Collects per-instance materials from MeshRenderers so colour tweens affect only this
-    /// character. Entries are appended, never cleared, so repeated calls add duplicates.
+    /// character. Entries are appended; RandomModel clears the list before a swap gathers it again.
     /// </summary>
     private void GetMeshMaterials()
     {
