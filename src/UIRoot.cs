@@ -716,6 +716,7 @@ public class UIRoot:MonoBehaviour{
 
 	public void HandleSetting () {
 		if (openSetting) {
+			openSetting = false;
 			ScaleTo (0, music, app, bird, share, facebook);
 			MoveToZero ();
 			ChangFade (0, music, app, bird, share, facebook);
@@ -871,6 +872,7 @@ public class UIRoot:MonoBehaviour{
 		Time.timeScale = 1;
 
 		if (openSetting) {
+			openSetting = false;
 			ScaleTo (0, music, app, bird, share, facebook);
 			MoveToZero ();
 			ChangFade (0, music, app, bird, share, facebook);
