@@ -61,12 +61,13 @@ public class BGCloud : MonoBehaviour
     {
         for (int i = 0; i < child.Length; i++)
         {
-            // Stops the previous loop first, so calling this again does not run two loops for the
-            // same cloud.
+            // Stops the previous loop and its move first, so calling this again does not run two
+            // loops for the same cloud.
             if (corArr[i] != null)
             {
                 StopCoroutine(corArr[i]);
             }
+            child[i].transform.DOKill();
             corArr[i] = StartCoroutine(LoopAnimation(child[i].transform));
         }
     }

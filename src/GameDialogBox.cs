@@ -29,8 +29,9 @@ public class GameDialogBox : MonoBehaviour
     Transform target;
 
     /// <summary>
-    /// Kept so that a re-init on a reused bubble can kill a pending grow tween. Without that, the
-    /// old tween's completion would despawn the reused bubble early.
+    /// Kept so that a re-init on a reused bubble can kill a pending grow tween, and so that a recycle
+    /// still pending from an earlier grow is skipped. Without that, the old grow would despawn the
+    /// reused bubble early.
     /// </summary>
     DG.Tweening.Tweener tw_box;
 
@@ -204,13 +205,16 @@ public class GameDialogBox : MonoBehaviour
         {
             tw_box.Kill();
         }
-        tw_box = transform.DOScale(1f, 0.5f)
+        DG.Tweening.Tweener tw = null;
+        tw_box = tw = transform.DOScale(1f, 0.5f)
             .OnComplete(() =>
             {
                 // The talk flag is cleared only when the target still exists and carries a
                 // GameRunningMan. Other targets are left untouched.
                 DD.DDDelay.DelayCall(1, () =>
                 {
+                    // A later Init or LoveYou has started its own grow and recycle.
+                    if (tw != tw_box) return;
                     // 此处为pool回收
                     if(target != null && target.GetComponent<GameRunningMan>() != null)
                     {

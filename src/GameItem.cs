@@ -91,6 +91,9 @@ public class GameItem : MonoBehaviour
             if (Bottom != null)
             {
                 Destroy(Bottom.gameObject);
+                // Destroy waits for the end of the frame, so the block is let go here and
+                // CreatCoin puts no coin on the disappearing block.
+                Bottom = null;
                 CreatItem(ItemShape.ShapeType.Bottom_Disappear);
             }
         }

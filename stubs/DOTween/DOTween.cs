@@ -140,6 +140,9 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        /// <summary>Stops every tween of this target and gives how many it stopped.</summary>
+        public static int DOKill(this Component target) => TweenManager.Kill(target);
+
         static Tweener Vector(Transform target, DOGetter<Vector3> get, DOSetter<Vector3> set, Vector3 end, float duration) =>
             TweenManager.Add(new TweenerCore<Vector3>(target, get, set, end, duration, (a, b, t) => a + (b - a) * t));
 
@@ -253,6 +256,7 @@ namespace DG.Tweening.Core
 
         /// <summary>A target that the engine has destroyed counts as gone.</summary>
         bool ITargeted.Gone => target is not null && target == null;
+        UnityEngine.Object ITargeted.Target => target;
 
         internal override void Begin() => startValue = getter();
         internal override void Apply(float t) => setter(lerp(startValue, endValue, t));
@@ -278,6 +282,18 @@ namespace DG.Tweening.Core
             return t;
         }
 
+        internal static int Kill(UnityEngine.Object target)
+        {
+            int n = 0;
+            foreach (var t in tweens)
+            {
+                if (t.killed || !(t is ITargeted g) || !ReferenceEquals(g.Target, target)) continue;
+                t.Kill();
+                n++;
+            }
+            return n;
+        }
+
         void Update()
         {
             foreach (var t in tweens.ToArray())
@@ -296,5 +312,9 @@ namespace DG.Tweening.Core
         }
     }
 
-    interface ITargeted { bool Gone { get; } }
+    interface ITargeted
+    {
+        bool Gone { get; }
+        UnityEngine.Object Target { get; }
+    }
 }
