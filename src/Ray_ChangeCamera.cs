@@ -30,12 +30,12 @@ public class Ray_ChangeCamera : MonoBehaviour {
         result_down = Physics.Raycast(ray_down, out hit_down, player.rayGround.length, 1 << 10);
         if (result_down)
         {
-            var transform = hit_down.transform;
-            if (transform != null)
+            var hitTransform = hit_down.transform;
+            if (hitTransform != null)
             {
                 // This assumes the collider is a grandchild of a GameFloor. Any other nesting on
                 // layer 10 leaves gameFloor null and throws on the next line.
-                GameFloor gameFloor = transform.transform.parent.parent.GetComponent<GameFloor>();
+                GameFloor gameFloor = hitTransform.parent.parent.GetComponent<GameFloor>();
                 GameRegion gameRegion = gameFloor.transform.parent.GetComponent<GameRegion>();
                 if (gameRegion != null)
                 {

@@ -72,7 +72,7 @@ public class Ray_EndPlayer : MonoBehaviour
                     }
                     // Player and partner both take one new colour, picked so that it differs from
                     // both current colours.
-                    Color endCharterColor = GetSameColor(endCharter.curColor);
+                    Color endCharterColor = GetOtherColor(endCharter.curColor);
                     player.ChangeColor(endCharterColor);
                     endCharter.ChangeColor(endCharterColor, 1);
 
@@ -124,7 +124,7 @@ public class Ray_EndPlayer : MonoBehaviour
     /// Returns a random palette colour other than the player's and the given one. List.Remove drops
     /// only the first match. If no colour is left, indexing the empty list throws.
     /// </summary>
-    Color GetSameColor(Color other)//El color es mismo que personaje
+    Color GetOtherColor(Color other)
     {
         Color[] temp = GameRoot.Instance.colorArr;
         List<Color> listtemp = new List<Color>();
@@ -135,7 +135,7 @@ public class Ray_EndPlayer : MonoBehaviour
         listtemp.Remove(player.curColor);
         listtemp.Remove(other);
         int tempCount = listtemp.Count;
-        int choseInex = Random.Range(0, tempCount);
-        return listtemp[choseInex];
+        int chosenIndex = Random.Range(0, tempCount);
+        return listtemp[chosenIndex];
     }
 }

@@ -9,9 +9,9 @@ public class Ray_RunningMan : MonoBehaviour
 {
     GamePlayer player;
     bool getTarget;
-    Ray ray_Prop;
-    RaycastHit hit_Prop;
-    bool result_Prop;
+    Ray ray_RunningMan;
+    RaycastHit hit_RunningMan;
+    bool result_RunningMan;
 
     void Awake()
     {
@@ -24,28 +24,28 @@ public class Ray_RunningMan : MonoBehaviour
         {
             return;
         }
-        ray_Prop = new Ray(transform.position + Vector3.up * 0.1f, player.forward);
-        result_Prop = Physics.Raycast(ray_Prop, out hit_Prop, 0.5f, 1 << 16);
-        if (result_Prop && !getTarget)
+        ray_RunningMan = new Ray(transform.position + Vector3.up * 0.1f, player.forward);
+        result_RunningMan = Physics.Raycast(ray_RunningMan, out hit_RunningMan, 0.5f, 1 << 16);
+        if (result_RunningMan && !getTarget)
         {
             getTarget = true;
             DDDelay.DelayCall(2f, delegate { getTarget = false; });
-            GameRunningMan item=hit_Prop.transform.gameObject.GetComponent<GameRunningMan>();
-            if (item != null)
+            GameRunningMan man=hit_RunningMan.transform.gameObject.GetComponent<GameRunningMan>();
+            if (man != null)
             {
-                if (item.type == RunningManType.DIALOG_BOX)
+                if (man.type == RunningManType.DIALOG_BOX)
                 {
-                    item.RandomMotion();
-                    player.ChangeColor(item);
-                    player.ShowDialogBox(item);
+                    man.RandomMotion();
+                    player.ChangeColor(man);
+                    player.ShowDialogBox(man);
                 }
-                else if (item.type == RunningManType.JUMP_SACK && !GameRoot.Instance.player.canUseJumpSack && player.curState == PlayerState.state_Run && item.haveJumpSack)
+                else if (man.type == RunningManType.JUMP_SACK && !GameRoot.Instance.player.canUseJumpSack && player.curState == PlayerState.state_Run && man.haveJumpSack)
                 {
                     GameRoot.Instance.player.canUseJumpSack = true;//拿跳楼机
-                    item.haveJumpSack = false;
+                    man.haveJumpSack = false;
                     GamePool.SpawnGetJumpSack(this);
                     player.StopMove();
-                    item.StopMove();
+                    man.StopMove();
 
                     GameObject go = GamePool.SpawnUIJumpscak(this);
                     go.transform.localScale = Vector3.zero;
@@ -63,20 +63,20 @@ public class Ray_RunningMan : MonoBehaviour
                             go.transform.DOScale(0f, 0.25f).OnComplete(delegate
                             {
                                 GamePool.Despawn(go);
-                                item.RecoverState();
+                                man.RecoverState();
                                 player.Run();
                             });
                         });
                     });
                     
                 }
-                else if (item.type == RunningManType.JUMP_SACK)
+                else if (man.type == RunningManType.JUMP_SACK)
                 {
-                    item.RandomMotion();
-                    player.ChangeColor(item);
-                    player.ShowDialogBox(item);
+                    man.RandomMotion();
+                    player.ChangeColor(man);
+                    player.ShowDialogBox(man);
                 }
-                else if (item.type == RunningManType.PLANE && player.curState == PlayerState.state_Run)
+                else if (man.type == RunningManType.PLANE && player.curState == PlayerState.state_Run)
                 {
                     GamePool.SpawnGetPlane(this);
                     int tempNumber = player.curRegionNumber;
@@ -124,18 +124,18 @@ public class Ray_RunningMan : MonoBehaviour
                     }
                     else
                     {
-                        item.RandomMotion();
-                        player.ChangeColor(item);
-                        player.ShowDialogBox(item);
+                        man.RandomMotion();
+                        player.ChangeColor(man);
+                        player.ShowDialogBox(man);
                     }
 
                 }
-                else if (item.type == RunningManType.CLOSE)
+                else if (man.type == RunningManType.CLOSE)
                 {
                     player.curGameregion.CloseFloorAndShowFloor();
-                    item.RandomMotion();
-                    player.ChangeColor(item);
-                    player.ShowDialogBox(item);
+                    man.RandomMotion();
+                    player.ChangeColor(man);
+                    player.ShowDialogBox(man);
                 }
             }
         }

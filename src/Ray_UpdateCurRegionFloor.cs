@@ -38,10 +38,10 @@ public class Ray_UpdateCurRegionFloor : MonoBehaviour {
         result_down = Physics.Raycast(ray_down, out hit_down, player.rayGround.length, 1 << 10);
         if (result_down)
         {
-            var transform = hit_down.transform;
-            if (transform != null)
+            var hitTransform = hit_down.transform;
+            if (hitTransform != null)
             {
-                GameFloor gameFloor = transform.transform.parent.parent.GetComponent<GameFloor>();
+                GameFloor gameFloor = hitTransform.parent.parent.GetComponent<GameFloor>();
                 GameRegion gameRegion = gameFloor.transform.parent.GetComponent<GameRegion>();
                 if(player.curState==PlayerState.state_Jump_Drop||player.curState==PlayerState.state_Run_Drop)
                 {
@@ -63,7 +63,7 @@ public class Ray_UpdateCurRegionFloor : MonoBehaviour {
                     // The end state is entered only when standing at or above the end floor. The
                     // player is lifted 0.1 above the floor so the end ray starts clear of it.
                     // Pause is disabled from then on.
-                    if (base.transform.position.y >= gameFloor.transform.position.y)
+                    if (transform.position.y >= gameFloor.transform.position.y)
                     {
                         if (player.jumpCount != 0)
                         {
@@ -71,9 +71,9 @@ public class Ray_UpdateCurRegionFloor : MonoBehaviour {
                         }
                         if (player.curState == PlayerState.state_Run)
                         {
-                            Vector3 temp = base.transform.position;
+                            Vector3 temp = transform.position;
                             temp = new Vector3(temp.x, gameFloor.transform.position.y + 0.1f, temp.z);
-                            base.transform.position = temp;	//角色的位移
+                            transform.position = temp;	//角色的位移
                             player.curState = PlayerState.state_ReachEnd;
                         }
                         UIRoot.Instance.Pause.GetComponent<Button>().enabled = false;
@@ -81,7 +81,7 @@ public class Ray_UpdateCurRegionFloor : MonoBehaviour {
                 }
                 // This assumes every layer-10 collider has an ItemShape. Otherwise tempItem is
                 // null and the next line throws.
-                ItemShape tempItem = transform.GetComponent<ItemShape>();
+                ItemShape tempItem = hitTransform.GetComponent<ItemShape>();
                 if (tempItem.type == ItemShape.ShapeType.Bottom_Disappear)
                 {
                     tempItem.BottomDisappearAnimation();
