@@ -11,7 +11,7 @@ public class EndCharter : MonoBehaviour
 
     public GameObject Model;
 
-    bool ccing = false;
+    bool changingColor = false;
     List<Tweener> list_tws_changeColor;
 
     void Start()
@@ -96,18 +96,12 @@ public class EndCharter : MonoBehaviour
 
     void GetMeshMaterials()
     {
-        MeshRenderer[] skList = GetComponentsInChildren<MeshRenderer>();
-        int m_Length = 0;
-        for (int i = 0; i < skList.Length; i++)
+        MeshRenderer[] meshList = GetComponentsInChildren<MeshRenderer>();
+        for (int i = 0; i < meshList.Length; i++)
         {
-            m_Length += skList[i].materials.Length;
-        }
-
-        for (int i = 0; i < skList.Length; i++)
-        {
-            for (int j = 0; j < skList[i].materials.Length; j++)
+            for (int j = 0; j < meshList[i].materials.Length; j++)
             {
-                matList.Add(skList[i].materials[j]);
+                matList.Add(meshList[i].materials[j]);
             }
         }
     }
@@ -115,12 +109,6 @@ public class EndCharter : MonoBehaviour
     void GetSkinMaterials()
     {
         var skList = GetComponentsInChildren<SkinnedMeshRenderer>();
-        int m_Length = 0;
-        for (int i = 0; i < skList.Length; i++)
-        {
-            m_Length += skList[i].materials.Length;
-        }
-
         for (int i = 0; i < skList.Length; i++)
         {
             for (int j = 0; j < skList[i].materials.Length; j++)
@@ -144,15 +132,15 @@ public class EndCharter : MonoBehaviour
     }
 
     /// <summary>
-    /// While ccing is set, further calls are ignored. It clears after a fixed 1 second delay,
+    /// While changingColor is set, further calls are ignored. It clears after a fixed 1 second delay,
     /// whatever the fade time. Tweens from an earlier call are killed first, so only one fade
     /// drives the materials.
     /// </summary>
     public void ChangeColor(Color color, float time)
     {
-        if (ccing) return;
+        if (changingColor) return;
 
-        ccing = true;
+        changingColor = true;
         if(list_tws_changeColor == null)
         {
             list_tws_changeColor = new List<Tweener>();
@@ -170,7 +158,7 @@ public class EndCharter : MonoBehaviour
            list_tws_changeColor.Add(matList[i].DOColor(color, time).SetEase(Ease.Linear));
         }
         curColor = color;
-        DD.DDDelay.DelayCall(1, () => { ccing = false; });
+        DD.DDDelay.DelayCall(1, () => { changingColor = false; });
     }
 
     public void SayNo()
@@ -187,7 +175,7 @@ public class EndCharter : MonoBehaviour
         ator.Play("Walk");
         transform.DOMove(pos, 2.0f).OnComplete(() =>
         {
-            GameRoot.Instance.player.ShowSadnOrOtherMotion();
+            GameRoot.Instance.player.ShowSadOrOtherMotion();
         });
         // Fades alpha to 0 over the same 2 seconds as the walk, keeping the current RGB.
         ChangeColor(new Color(curColor.r, curColor.g,curColor.b, 0.0f),2.0f);

@@ -51,25 +51,25 @@ public class GamePlayer : MonoBehaviour
                 transform.rotation = Quaternion.Euler(Vector3.up * -90);
                 forward = Vector3.left;
 
-                ParticleSystem.VelocityOverLifetimeModule modele = ps.velocityOverLifetime;
-                modele.enabled = true;
-                modele.space = ParticleSystemSimulationSpace.Local;
-                modele.xMultiplier = 2f;
+                ParticleSystem.VelocityOverLifetimeModule module = ps.velocityOverLifetime;
+                module.enabled = true;
+                module.space = ParticleSystemSimulationSpace.Local;
+                module.xMultiplier = 2f;
             }
             else
             {
                 transform.rotation = Quaternion.Euler(Vector3.up * 90);
                 forward = Vector3.right;
 
-                ParticleSystem.VelocityOverLifetimeModule modele = ps.velocityOverLifetime;
-                modele.enabled = true;
-                modele.space = ParticleSystemSimulationSpace.Local;
-                modele.xMultiplier = -2f;
+                ParticleSystem.VelocityOverLifetimeModule module = ps.velocityOverLifetime;
+                module.enabled = true;
+                module.space = ParticleSystemSimulationSpace.Local;
+                module.xMultiplier = -2f;
             }
         }
     }
     /// <summary>
-    /// Every state change goes through HandleRaySwith, so animator speed, raySwitch and the
+    /// Every state change goes through HandleRaySwitch, so animator speed, raySwitch and the
     /// particle trail always match the state. ator must be assigned before the first assignment
     /// here.
     /// </summary>
@@ -83,7 +83,7 @@ public class GamePlayer : MonoBehaviour
         {
             _curState = value;
 
-            HandleRaySwith(_curState);
+            HandleRaySwitch(_curState);
         }
     }
     public float playerRiseSpeed;
@@ -95,7 +95,7 @@ public class GamePlayer : MonoBehaviour
     /// only in the fly, balloon, boss, fail-drop and stop states. The trail shows only while
     /// running, jumping or reaching the end.
     /// </summary>
-    private void HandleRaySwith(PlayerState state)
+    private void HandleRaySwitch(PlayerState state)
     {
         switch (state)
         {
@@ -427,11 +427,6 @@ public class GamePlayer : MonoBehaviour
     {
         MeshRenderer[] parentRendererArr = GetComponentsInChildren<MeshRenderer>();
 
-        int materialCount = 0;
-        for (int i = 0; i < parentRendererArr.Length; i++)
-        {
-            materialCount += parentRendererArr[i].materials.Length;
-        }
         for (int i = 0; i < parentRendererArr.Length; i++)
         {
             for (int j = 0; j < parentRendererArr[i].materials.Length; j++)
@@ -445,11 +440,6 @@ public class GamePlayer : MonoBehaviour
     {
         SkinnedMeshRenderer[] parentRendererArr = GetComponentsInChildren<SkinnedMeshRenderer>();
 
-        int materialCount = 0;
-        for (int i = 0; i < parentRendererArr.Length; i++)
-        {
-            materialCount += parentRendererArr[i].materials.Length;
-        }
         for (int i = 0; i < parentRendererArr.Length; i++)
         {
             for (int j = 0; j < parentRendererArr[i].materials.Length; j++)
@@ -485,18 +475,18 @@ public class GamePlayer : MonoBehaviour
 
     List<Tweener> list_tws_changeColor;
     /// <summary>
-    /// Takes a passer-by's colour over 1 s. The ccing lock ignores further touches for 1 s. The
+    /// Takes a passer-by's colour over 1 s. The changingColor lock ignores further touches for 1 s. The
     /// colour reverts when the player reaches three floors above the current one.
     /// </summary>
     public void ChangeColor(GameRunningMan man)
     {
-        if (ccing)
+        if (changingColor)
         {
             return;
         }
         Color color = man.curColor;
 
-        ccing = true;
+        changingColor = true;
 
         GamePool.SpawnChangeColor(this);
         GameLine line = GamePool.SpawnGameLine(this);
@@ -526,7 +516,7 @@ public class GamePlayer : MonoBehaviour
         curColor = color;
         DDDelay.DelayCall(1, () =>
         {
-            ccing = false;
+            changingColor = false;
         });
     }
 
@@ -535,11 +525,11 @@ public class GamePlayer : MonoBehaviour
     /// </summary>
     public void ChangeColor(Color color)
     {
-        if (ccing)
+        if (changingColor)
         {
             return;
         }
-        ccing = true;
+        changingColor = true;
 
         GamePool.SpawnChangeColor(this);
 
@@ -564,14 +554,14 @@ public class GamePlayer : MonoBehaviour
         curColor = color;
         DDDelay.DelayCall(1, () =>
         {
-            ccing = false;
+            changingColor = false;
         });
     }
 
-    private bool ccing;
+    private bool changingColor;
     private Vector3 StarPos;
     public int jumpCount;
-    private float zhou_x;
+    private float axisX;
     private Vector3 v3_挡板pos;
     public bool canUseJumpSack;
     public GameJumpSack jumpsack;
@@ -690,7 +680,7 @@ public class GamePlayer : MonoBehaviour
                 targetH = hitinfo2.transform.position.y + (jumpHigh - 2);
 
                 GamePool.SpawnJumpSound(this);
-                ator.Play(string.Format("Jump1"), 0, 0);
+                ator.Play("Jump1", 0, 0);
                 curState = PlayerState.state_Jump_Rise;
             }
         }
@@ -720,7 +710,7 @@ public class GamePlayer : MonoBehaviour
                 targetH = hitinfo2.transform.position.y + (jumpHigh - 2);
 
                 GamePool.SpawnJumpSound(this);
-                ator.Play(string.Format("Jump1"), 0, 0);
+                ator.Play("Jump1", 0, 0);
                 curState = PlayerState.state_Jump_Rise;
                 DDLog.Log(4, targetH);
             }
@@ -744,7 +734,7 @@ public class GamePlayer : MonoBehaviour
         targetH = transform.position.y + jumpHigh;
 
         GamePool.SpawnJumpSound(this);
-        ator.Play(string.Format("Jump1"), 0, 0);
+        ator.Play("Jump1", 0, 0);
         curState = PlayerState.state_Jump_Rise;
     }
 
@@ -798,24 +788,24 @@ public class GamePlayer : MonoBehaviour
         }
     }
 
-    public void ShowSadnOrOtherMotion()
+    public void ShowSadOrOtherMotion()
     {
-        int radom = Random.Range(0, 4);
-        if (radom == 0)
+        int random = Random.Range(0, 4);
+        if (random == 0)
         {
-            ator.Play(string.Format("Emotion_Angry"), 0);
+            ator.Play("Emotion_Angry", 0);
         }
-        else if (radom == 1)
+        else if (random == 1)
         {
-            ator.Play(string.Format("Emotion_Cry"), 0);
+            ator.Play("Emotion_Cry", 0);
         }
-        else if (radom == 2)
+        else if (random == 2)
         {
-            ator.Play(string.Format("Emotion_Happy"), 0);
+            ator.Play("Emotion_Happy", 0);
         }
         else
         {
-            ator.Play(string.Format("Emotion_Laugh"), 0);
+            ator.Play("Emotion_Laugh", 0);
         }
     }
 
@@ -843,10 +833,9 @@ public class GamePlayer : MonoBehaviour
 
         // Time to fall the gap at drop speed, turned into forward travel at jump speed. For
         // example, a gap of 1.2 at speed 6 takes 0.2 s, which is 1.1 forward at speed 5.5.
-        float TJTime = high / playerDropSpeed;
+        float dropTime = high / playerDropSpeed;
 
-        float x;
-        x = transform.position.x;
+        float x = transform.position.x;
 
         if (CurDir == PlayerDir.TOTHELEFT)
         {
@@ -857,18 +846,18 @@ public class GamePlayer : MonoBehaviour
             x += rayJumpDropPosX;
         }
 
-        float newNowDisTJ = TJTime * playerJumpForwardSpeed;
+        float forwardDistance = dropTime * playerJumpForwardSpeed;
 
         float y = (((int)(this.transform.position.y * .5f) - 3) * 2);
 
         Vector3 dir = lastResult.finallyDir;
         if (dir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (dir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
         // The probe starts 0.4 above the floor level and CheckCanGround casts 0.4 down, so it hits
         // only a floor top at that level.
@@ -892,45 +881,36 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = lastResult.finallyPos;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = lastResult.finallyPos;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (dir == Vector3.left)
                 {
                     // Mirrors the landing x about the wall face offset by rayHlenfth and reverses
-                    // the direction. zhou_x is a field, so this edits the value
+                    // the direction. axisX is a field, so this edits the value
                     // CheckLeftRightBlock stored.
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (dir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 dir = -dir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = dir;
         return result;
@@ -945,10 +925,9 @@ public class GamePlayer : MonoBehaviour
         PredictionResult result = new PredictionResult();
         float high = this.transform.position.y - (((int)(this.transform.position.y * .5f) - 2) * 2 + 0.1f);
 
-        float TJTime = high / playerDropSpeed;
+        float dropTime = high / playerDropSpeed;
 
-        float x;
-        x = transform.position.x;
+        float x = transform.position.x;
 
         if (CurDir == PlayerDir.TOTHELEFT)
         {
@@ -959,18 +938,18 @@ public class GamePlayer : MonoBehaviour
             x += rayJumpDropPosX;
         }
 
-        float newNowDisTJ = TJTime * playerJumpForwardSpeed;
+        float forwardDistance = dropTime * playerJumpForwardSpeed;
 
         float y = (((int)(this.transform.position.y * .5f) - 2) * 2);
 
         Vector3 dir = lastResult.finallyDir;
         if (dir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (dir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
         checkPos = new Vector3(x, y + .4f, 0);
 
@@ -990,42 +969,33 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = lastResult.finallyPos;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = lastResult.finallyPos;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (dir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (dir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 dir = -dir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = dir;
         return result;
@@ -1040,10 +1010,9 @@ public class GamePlayer : MonoBehaviour
         PredictionResult result = new PredictionResult();
         float high = this.transform.position.y - (((int)(this.transform.position.y * .5f) - 1) * 2 + 0.1f);
 
-        float TJTime = high / playerDropSpeed;
+        float dropTime = high / playerDropSpeed;
 
-        float x;
-        x = transform.position.x;
+        float x = transform.position.x;
 
         if (CurDir == PlayerDir.TOTHELEFT)
         {
@@ -1054,18 +1023,18 @@ public class GamePlayer : MonoBehaviour
             x += rayJumpDropPosX;
         }
 
-        float newNowDisTJ = TJTime * playerJumpForwardSpeed;
+        float forwardDistance = dropTime * playerJumpForwardSpeed;
 
         float y = (((int)(this.transform.position.y * .5f) - 1) * 2);
 
         Vector3 dir = lastResult.finallyDir;
         if (dir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (dir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
         checkPos = new Vector3(x, y + .4f, 0);
 
@@ -1085,42 +1054,33 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = lastResult.finallyPos;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = lastResult.finallyPos;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (dir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (dir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 dir = -dir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = dir;
         return result;
@@ -1139,11 +1099,10 @@ public class GamePlayer : MonoBehaviour
         PredictionResult result = new PredictionResult();
         float high = this.transform.position.y - ((int)(this.transform.position.y * .5f) * 2 + 0.1f);
 
-        float TJTime = high / playerDropSpeed;
+        float dropTime = high / playerDropSpeed;
 
-        float x;
-        x = transform.position.x;
-        float newNowDisTJ = TJTime * playerJumpForwardSpeed;
+        float x = transform.position.x;
+        float forwardDistance = dropTime * playerJumpForwardSpeed;
         float y = (int)(this.transform.position.y * .5f) * 2;
 
         Vector3 lastDir = Vector3.zero;
@@ -1158,11 +1117,11 @@ public class GamePlayer : MonoBehaviour
 
         if (lastDir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (lastDir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
 
         if (CurDir == PlayerDir.TOTHELEFT)
@@ -1192,42 +1151,33 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = transform.position;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = transform.position;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (lastDir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (lastDir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 lastDir = -lastDir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = lastDir;
         return result;
@@ -1310,29 +1260,25 @@ public class GamePlayer : MonoBehaviour
         float high = 2;
         float y = (curFloor - 3) * 2;
 
-        float newNowH;
-        newNowH = high;
-
         // 2 / 6 ≈ 0.333 s of fall, which is about 1.17 forward at run speed 3.5.
-        float TJTime = 2 / playerDropSpeed;
+        float dropTime = high / playerDropSpeed;
 
-        float x;
-        x = lastResult.finallyPos.x;
-        float newNowDisTJ = TJTime * playerRunSpeed;
+        float x = lastResult.finallyPos.x;
+        float forwardDistance = dropTime * playerRunSpeed;
 
         Vector3 dir = lastResult.finallyDir;
         if (dir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (dir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
 
         checkPos = new Vector3(x, y + .4f, 0);
 
-        //新增 人物左右检测
+        //人物左右检测
 
         Vector3 dir2 = Vector3.zero;
         float disx = 0;
@@ -1350,43 +1296,34 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
             // The segment starts at ray height above the previous point.
-            Vector3 line2 = lastResult.finallyPos + Vector3.up * rayVlenfth;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = lastResult.finallyPos + Vector3.up * rayVlenfth;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (dir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (dir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 dir = -dir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = dir;
         return result;
@@ -1403,28 +1340,24 @@ public class GamePlayer : MonoBehaviour
         float high = 2;
         float y = (curFloor - 2) * 2;
 
-        float newNowH;
-        newNowH = high;
+        float dropTime = high / playerDropSpeed;
 
-        float TJTime = newNowH / playerDropSpeed;
-
-        float x;
-        x = lastResult.finallyPos.x;
-        float newNowDisTJ = TJTime * playerRunSpeed;
+        float x = lastResult.finallyPos.x;
+        float forwardDistance = dropTime * playerRunSpeed;
 
         Vector3 dir = lastResult.finallyDir;
         if (dir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (dir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
 
         checkPos = new Vector3(x, y + .4f, 0);
 
-        //新增 人物左右检测
+        //人物左右检测
 
         Vector3 dir2 = Vector3.zero;
         float disx = 0;
@@ -1442,42 +1375,33 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = lastResult.finallyPos + Vector3.up * rayVlenfth;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = lastResult.finallyPos + Vector3.up * rayVlenfth;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 //修正X轴
                 if (dir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (dir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 dir = -dir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = dir;
         return result;
@@ -1494,14 +1418,10 @@ public class GamePlayer : MonoBehaviour
         float high = 2;
         float y = (curFloor - 1) * 2;
 
-        float newNowH;
-        newNowH = high;
+        float dropTime = high / playerDropSpeed;
 
-        float TJTime = newNowH / playerDropSpeed;
-
-        float x;
-        x = transform.position.x;
-        float newNowDisTJ = TJTime * playerRunSpeed;
+        float x = transform.position.x;
+        float forwardDistance = dropTime * playerRunSpeed;
 
         Vector3 lastDir = Vector3.zero;
         if (CurDir == PlayerDir.TOTHELEFT)
@@ -1514,15 +1434,15 @@ public class GamePlayer : MonoBehaviour
         }
         if (lastDir == Vector3.left)
         {
-            x -= newNowDisTJ;
+            x -= forwardDistance;
         }
         else if (lastDir == Vector3.right)
         {
-            x += newNowDisTJ;
+            x += forwardDistance;
         }
 
         checkPos = new Vector3(x, y + .4f, 0);
-        //新增 人物左右检测
+        //人物左右检测
 
         Vector3 dir = Vector3.zero;
         float disx = 0;
@@ -1541,45 +1461,36 @@ public class GamePlayer : MonoBehaviour
         if (canHitedge)
         {
             //左右有阻挡
-            Vector3 card = v3_挡板pos + Vector3.up * 1.1f;
-            Vector3 card2 = v3_挡板pos - Vector3.up * .9f;
+            Vector3 wallTop = v3_挡板pos + Vector3.up * 1.1f;
+            Vector3 wallBottom = v3_挡板pos - Vector3.up * .9f;
 
-            Vector3 line2 = transform.position + Vector3.up * rayVlenfth;
-            Vector3 line3 = checkPos;
+            Vector3 pathStart = transform.position + Vector3.up * rayVlenfth;
+            Vector3 pathEnd = checkPos;
 
-            if (IsIntersection(card, card2, line2, line3))
+            if (IsIntersection(wallTop, wallBottom, pathStart, pathEnd))
             {
                 print("有交点");
-                DDLog.Log(card, card2, line2, line3);
+                DDLog.Log(wallTop, wallBottom, pathStart, pathEnd);
 
                 //修正X轴
                 if (lastDir == Vector3.left)
                 {
-                    zhou_x = zhou_x + rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = tempjulikuan + zhou_x;
+                    axisX = axisX + rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = mirrorDistance + axisX;
                 }
                 else if (lastDir == Vector3.right)
                 {
-                    zhou_x = zhou_x - rayHlenfth;
-                    float tempjulikuan = Mathf.Abs(checkPos.x - zhou_x);
-                    checkPos.x = zhou_x - tempjulikuan;
+                    axisX = axisX - rayHlenfth;
+                    float mirrorDistance = Mathf.Abs(checkPos.x - axisX);
+                    checkPos.x = axisX - mirrorDistance;
                 }
                 lastDir = -lastDir;
             }
         }
 
         CreatTestCube(checkPos);
-        bool result1 = CheckCanGround(checkPos, 0.4f);
-
-        if (result1)
-        {
-            result.success = true;
-        }
-        else
-        {
-            result.success = false;
-        }
+        result.success = CheckCanGround(checkPos, 0.4f);
         result.finallyPos = checkPos;
         result.finallyDir = lastDir;
         return result;
@@ -1625,7 +1536,7 @@ public class GamePlayer : MonoBehaviour
 
         if (result)
         {
-            zhou_x = hitinfo.transform.position.x;
+            axisX = hitinfo.transform.position.x;
 
             v3_挡板pos = hitinfo.transform.position;
 
@@ -1641,13 +1552,7 @@ public class GamePlayer : MonoBehaviour
     {
         Ray ray = new Ray(pos, Vector3.down);
         RaycastHit hitinfo;
-        bool result = Physics.Raycast(ray, out hitinfo, high, 1 << 10);
-
-        if (result)
-        {
-            return true;
-        }
-        return false;
+        return Physics.Raycast(ray, out hitinfo, high, 1 << 10);
     }
 
     private void CreatTestCube(Vector3 pos)
@@ -1745,10 +1650,10 @@ public class GamePlayer : MonoBehaviour
             }
             else
             {
-                GameRegion temg = gameRegionList[gameRegionList.Count - 2];
-                GameFloor tef = temg.arr_Child[temg.arr_Child.Length - 1];
+                GameRegion previousRegion = gameRegionList[gameRegionList.Count - 2];
+                GameFloor endFloor = previousRegion.arr_Child[previousRegion.arr_Child.Length - 1];
 
-                pos = tef.transform.position + Vector3.up * 0.1f;
+                pos = endFloor.transform.position + Vector3.up * 0.1f;
             }
         }
 
@@ -1788,7 +1693,7 @@ public class GamePlayer : MonoBehaviour
         curFloor = (int)((pos.y - 0.1f + 1) / 2);
     }
 
-    Coroutine cor_jumpscak;
+    Coroutine cor_jumpsack;
     //处理第一种掉落的方式
     private void HandleDrop()
     {
@@ -1800,11 +1705,11 @@ public class GamePlayer : MonoBehaviour
         if (canUseJumpSack)
         {
             // Only one rescue coroutine runs at a time.
-            if (cor_jumpscak != null)
+            if (cor_jumpsack != null)
             {
-                StopCoroutine(cor_jumpscak);
+                StopCoroutine(cor_jumpsack);
             }
-            cor_jumpscak = StartCoroutine(UseJumpSack());
+            cor_jumpsack = StartCoroutine(UseJumpSack());
         }
         else
         {
@@ -1814,7 +1719,7 @@ public class GamePlayer : MonoBehaviour
 
             DDDelay.DelayCall(0.2f, () =>
             {
-                ator.Play(string.Format("male_move_swim"), 0, 0);
+                ator.Play("male_move_swim", 0, 0);
                 SetSlowSpeed();
 
 
@@ -1949,7 +1854,7 @@ public class GamePlayer : MonoBehaviour
             if (floor != null)
             {
                 //更新人物的 当前脚下的地板
-                GameFloor tempfloor = floor.transform.parent.parent.GetComponent<GameFloor>();
+                GameFloor tempfloor = floor.parent.parent.GetComponent<GameFloor>();
                 GameRegion region = tempfloor.transform.parent.GetComponent<GameRegion>();
                 UpdateCurFloor(tempfloor);
                 RecordGameRegion(region);
@@ -1960,12 +1865,7 @@ public class GamePlayer : MonoBehaviour
 
     public bool CameraCanSeeMe(Camera gameCam)
     {
-        Vector2 pos2D = gameCam.WorldToScreenPoint(gameObject.transform.position);
-        if (IsInView(transform.position, gameCam))
-        {
-            return true;
-        }
-        return false;
+        return IsInView(transform.position, gameCam);
     }
 
     public bool IsInView(Vector3 worldPos, Camera gameCam)
@@ -1977,10 +1877,7 @@ public class GamePlayer : MonoBehaviour
 
         // In view means in front of the camera (positive dot) and inside the viewport's 0..1 range
         // on both axes.
-        if (dot > 0 && viewPos.x >= 0 && viewPos.x <= 1 && viewPos.y >= 0 && viewPos.y <= 1)
-            return true;
-        else
-            return false;
+        return dot > 0 && viewPos.x >= 0 && viewPos.x <= 1 && viewPos.y >= 0 && viewPos.y <= 1;
     }
 
     /// <summary>
