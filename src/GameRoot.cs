@@ -108,7 +108,7 @@ public class GameRoot : MonoBehaviour
     bool enter_cantseeme;
     private void Update()
     {
-        if (Instance.CurGameState== GameState.GAME)
+        if (CurGameState== GameState.GAME)
         {
             if (!player.CameraCanSeeMe(gameCam.cam))
             {
@@ -393,7 +393,7 @@ public class GameRoot : MonoBehaviour
         gameCam.Reset();
     }
 
-    public void HandleLassLevel()
+    public void HandleLastLevel()
     {
         RecyclingResources();
     }
@@ -426,10 +426,10 @@ public class GameRoot : MonoBehaviour
                 }
             }
         }
-        DestoryOther();
+        DestroyOther();
     }
 
-    void DestoryOther()
+    void DestroyOther()
     {
         if (gameMap != null)
         {
@@ -438,7 +438,7 @@ public class GameRoot : MonoBehaviour
     }
     /// <summary>
     /// Builds a fresh map for the next level. It expects the previous map to have been released by
-    /// HandleLassLevel, since this overwrites gameMap without destroying it.
+    /// HandleLastLevel, since this overwrites gameMap without destroying it.
     /// </summary>
     public void NextLevel()
     {

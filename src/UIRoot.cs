@@ -167,9 +167,9 @@ public class UIRoot:MonoBehaviour{
 		// localPosition earlier. For example, pos_collect (240,200) sits 240 units right of centre
 		// and 200 up from the bottom edge.
 		pos_setting = new Vector3(-240,200,0);
-		pos_change = new Vector3(00,200,0);
+		pos_change = new Vector3(0,200,0);
 		pos_collect = new Vector3(240,200,0);
-		setting.anchoredPosition = new Vector2(-240,200);
+		setting.anchoredPosition = pos_setting;
 		change.anchoredPosition = pos_change;
 		collect.anchoredPosition = pos_collect;
 
@@ -348,7 +348,7 @@ public class UIRoot:MonoBehaviour{
 	Tweener tw_tapToNext;
 
 	// SUCCESS -> GAME 成功或成功日进入下一个游戏
-	public void ExitSuceessEnterGame(){
+	public void ExitSuccessEnterGame(){
 		blackPanel.FadeZero ();
 		if (DDLang.IsCN_And_TW ()) {
 			cn_level.DOScale (0, 0.5f);
@@ -539,7 +539,7 @@ public class UIRoot:MonoBehaviour{
 		// the saved Coin value in InitText and can drift from it if an event covers more than one
 		// coin.
 		uiCoinCount ++;
-		textGold.text = (uiCoinCount).ToString();
+		textGold.text = uiCoinCount.ToString();
 	}
 	void ShowCupText (object obj) {
 		// The payload must be a boxed int, or the cast throws. The best score is saved and shown
@@ -666,7 +666,7 @@ public class UIRoot:MonoBehaviour{
 	/// Same array rules as ScaleTo: the first call's ui.Length fixes setting_fade's size, and only
 	/// factors of 1 or 0 start a fade.
 	/// </summary>
-	void ChangFade(float factor, params RectTransform[] ui) {
+	void ChangeFade(float factor, params RectTransform[] ui) {
 		if (setting_fade != null) {
 			for (int i = 0; i < setting_fade.Length; i++) {
 				setting_fade [i].Pause ();
@@ -719,7 +719,7 @@ public class UIRoot:MonoBehaviour{
 			openSetting = false;
 			ScaleTo (0, music, app, bird, share, facebook);
 			MoveToZero ();
-			ChangFade (0, music, app, bird, share, facebook);
+			ChangeFade (0, music, app, bird, share, facebook);
 		}
 	}
 
@@ -782,10 +782,10 @@ public class UIRoot:MonoBehaviour{
 			GamePref.sInstance.CurrentLevel++;
 			HandleBgMusic ();
 
-			ExitSuceessEnterGame ();
+			ExitSuccessEnterGame ();
 			ResetNextLevelUI ();
 
-			GameRoot.Instance.HandleLassLevel ();
+			GameRoot.Instance.HandleLastLevel ();
 			GameRoot.Instance.NextLevel ();
 
 			GameRoot.Instance.CurGameState = GameState.GAME;
@@ -841,12 +841,12 @@ public class UIRoot:MonoBehaviour{
 			openSetting = true;
 			ScaleTo (1, music, app, bird, share, facebook);
 			MoveToTarget ();
-			ChangFade (1, music, app, bird, share, facebook);
+			ChangeFade (1, music, app, bird, share, facebook);
 		} else {
 			openSetting = false;
 			ScaleTo (0, music, app, bird, share, facebook);
 			MoveToZero ();
-			ChangFade (0, music, app, bird, share, facebook);
+			ChangeFade (0, music, app, bird, share, facebook);
 		}
 	}
 
@@ -875,7 +875,7 @@ public class UIRoot:MonoBehaviour{
 			openSetting = false;
 			ScaleTo (0, music, app, bird, share, facebook);
 			MoveToZero ();
-			ChangFade (0, music, app, bird, share, facebook);
+			ChangeFade (0, music, app, bird, share, facebook);
 		}
 		blackPanel.FadeZero ();
 		Pause.DOScale (1, 0.5f);
