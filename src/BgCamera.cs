@@ -19,9 +19,8 @@ public class BgCamera : MonoBehaviour {
     public void Init(GameMap map, Transform player)
     {
         transform.position = new Vector3(0, -2, -5);
-        float c = 4;
         mapLength = map.high;
-        unit = c / mapLength;
+        unit = 4 / mapLength;
         this.player = player;
         startY = 2;
         target = new Vector3(0, player.transform.position.y * unit - startY, -5);

@@ -35,7 +35,7 @@ public class DALTELIO_Camera : MonoBehaviour
         // Camera distance depends on aspect ratio: depth = -34.5098 * (1.2 - w/h). At 1080x1920,
         // w/h is 0.5625 and depth is about -22.0. Wider screens bring the camera closer, and w/h =
         // 1.2 gives 0.
-        float power = 1.2f - (float)Screen.width / (float)Screen.height;
+        float power = 1.2f - (float)Screen.width / Screen.height;
         depth = baseDepth * power;
 
 

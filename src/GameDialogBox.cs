@@ -42,7 +42,7 @@ public class GameDialogBox : MonoBehaviour
     }
 
     /// <summary>
-    /// Each text helper also restores the bubble sprite, because DateReset nulls it and the bubble
+    /// Each text helper also restores the bubble sprite, because DataReset nulls it and the bubble
     /// would otherwise show bare text.
     /// </summary>
     public void SayHi()
@@ -164,7 +164,7 @@ public class GameDialogBox : MonoBehaviour
 
         // The reset comes before the choice so that leftover text or an icon from an earlier use
         // never mixes with the new one.
-        DateReset();
+        DataReset();
 
         AnimationReset();
 
@@ -220,7 +220,7 @@ public class GameDialogBox : MonoBehaviour
                     {
                         target.GetComponent<GameRunningMan>().talk = false;
                     }
-                    DateReset();
+                    DataReset();
                     target = null;
                     DD.DDPool.Despawn(gameObject);
                 });
@@ -230,7 +230,7 @@ public class GameDialogBox : MonoBehaviour
     // 用于 gameRunning
     void RandomMotion(GameRunningMan man)
     {
-        DateReset();
+        DataReset();
 
         AnimationReset();
 
@@ -540,7 +540,7 @@ public class GameDialogBox : MonoBehaviour
     // 用于 gametypehor
     void RandomMotion()
     {
-        DateReset();
+        DataReset();
 
         AnimationReset();
 
@@ -552,10 +552,10 @@ public class GameDialogBox : MonoBehaviour
             }
             else
             {
-                GameRunningMan player = target.GetComponent<GameRunningMan>();
-                if (player != null)
+                GameRunningMan man = target.GetComponent<GameRunningMan>();
+                if (man != null)
                 {
-                    if (GameRoot.Instance.player.sex != player.sexType)
+                    if (GameRoot.Instance.player.sex != man.sexType)
                     {
                         Love();
                     }
@@ -847,7 +847,7 @@ public class GameDialogBox : MonoBehaviour
     /// <summary>
     /// Blanks text, icon and frame so a pooled bubble shows nothing until the next choice sets one.
     /// </summary>
-    public void DateReset()
+    public void DataReset()
     {
         text.text = string.Empty;
         expression.sprite = null;

@@ -33,13 +33,13 @@ public class GameFloor : MonoBehaviour
     {
         
         // Only one marker per region. The parent must carry a GameRegion.
-        if (transform.transform.parent.GetComponent<GameRegion>().yellowNumber == null)
+        if (transform.parent.GetComponent<GameRegion>().yellowNumber == null)
         {
             GameNumber number = Instantiate(GameRoot.Instance.gameNumber_prefab, transform);
             number.Init(count);
             // Placed 0.6 above the floor and 1 unit along +z.
             number.transform.localPosition = Vector3.up * 0.6f + Vector3.forward;
-            transform.transform.parent.GetComponent<GameRegion>().yellowNumber = number;
+            transform.parent.GetComponent<GameRegion>().yellowNumber = number;
         }
     }
     

@@ -64,14 +64,14 @@ public class GameLine : MonoBehaviour
                 end = true;
                 line.DOColor(new Color2(startColor, endColor),new Color2(fade, fade), 1f).OnComplete(()=> {
                     start = false;
-                    DateReSet();
+                    DataReset();
                     GamePool.Despawn(this.gameObject);
                 });
             }
         }
     }
 
-    void DateReSet()
+    void DataReset()
     {
             start = false;
             end = false;

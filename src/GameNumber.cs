@@ -43,7 +43,7 @@ public class GameNumber : MonoBehaviour {
             SetFourNumber();
         }
         else if (list.Count > 4)
-            SetBeyongFourNumber();
+            SetBeyondFourNumber();
     }
 
     GameObject ToGameObject(char c)
@@ -98,7 +98,7 @@ public class GameNumber : MonoBehaviour {
         list[3].transform.localPosition = new Vector3(1.5f, 0, 0);
     }
 
-    void SetBeyongFourNumber()
+    void SetBeyondFourNumber()
     {
        // Shrinks the digits so the row stays 4 units wide. For 5 digits the scale is 0.8 and the
        // positions run 0 to 3.2. The midpoint of 1.6 is then subtracted, giving -1.6 to 1.6.
@@ -108,10 +108,10 @@ public class GameNumber : MonoBehaviour {
             list[i].transform.localScale = Vector3.one * scale;
             list[i].transform.localPosition = Vector3.zero + Vector3.right * scale * i;
         }
-        float harfl =(list[0].transform.localPosition.x + list[list.Count-1].transform.localPosition.x)*0.5f;
+        float mid =(list[0].transform.localPosition.x + list[list.Count-1].transform.localPosition.x)*0.5f;
         for (int i = 0; i < list.Count; i++)
         {
-            list[i].transform.localPosition += Vector3.right * (-harfl);
+            list[i].transform.localPosition += Vector3.right * (-mid);
         }
     }
 

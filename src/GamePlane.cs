@@ -25,7 +25,7 @@ public class GamePlane : MonoBehaviour
     float alltime;
 
     bool startRotate = true;    // 避免角色与飞机不统一的问题
-    bool jiansu = true;
+    bool slowDown = true;
 
     // Use this for initialization
     void Start()
@@ -48,15 +48,15 @@ public class GamePlane : MonoBehaviour
                 transform.Rotate(Vector3.up, Time.fixedDeltaTime * 180);
             }
 
-            float re_angle = Vector3.Distance(transform.position, target);
-            float c = re_angle / length;
+            float remaining = Vector3.Distance(transform.position, target);
+            float fraction = remaining / length;
 
             // Speed scales with the remaining fraction of the distance. For example, at half the
             // distance left, speed is 40 × 0.5 = 20. Slowdown stops once speed is 5 or less, and
             // is switched off entirely after arrival.
-            if (speed > 5 && jiansu)
+            if (speed > 5 && slowDown)
             {
-                speed = 40 * c;
+                speed = 40 * fraction;
             }
 
             // Handoff happens only within 1.5 units and while still above the target. The success
@@ -89,7 +89,7 @@ public class GamePlane : MonoBehaviour
                         {
                             speed = 10;
                             startRotate = true;
-                            jiansu = false;
+                            slowDown = false;
                         });
 
                         DD.DDDelay.DelayCall(3, () =>
