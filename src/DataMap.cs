@@ -47,36 +47,36 @@ public class DataMap
         {
             level = 100;
         }
-        int lenth;
+        int length;
         if (level <= 10)
         {
             // The length is roughly half the level rounded up plus one, minus a band offset: level
             // 10 gives 2 + 5 - 1 = 6, level 11 gives 2 + 6 - 1 - 5 = 2, level 100 gives 2 + 50 - 1
             // - 10 = 41.
-            lenth = 2 + (int)(level * 0.5f + 0.5f) - 1 ;
+            length = 2 + (int)(level * 0.5f + 0.5f) - 1 ;
         }
         else if (level <= 20)
         {
-            lenth = 2 + (int)(level * 0.5f + 0.5f) - 1 - 5;
+            length = 2 + (int)(level * 0.5f + 0.5f) - 1 - 5;
         }
         else if (level <= 30)
         {
-            lenth = 2 + (int)(level * 0.5f + 0.5f) - 1 - 5;
+            length = 2 + (int)(level * 0.5f + 0.5f) - 1 - 5;
         }
         else if (level <= 40)
         {
-            lenth =2+ (int)(level * 0.5f + 0.5f) - 1 - 8;
+            length =2+ (int)(level * 0.5f + 0.5f) - 1 - 8;
         }
         else if (level <= 50)
         {
-            lenth = 2 + (int)(level * 0.5f + 0.5f) - 1 -10;
+            length = 2 + (int)(level * 0.5f + 0.5f) - 1 -10;
         }
         else
         {
-            lenth = 2 + (int)(level * 0.5f + 0.5f) - 1  - 10;
+            length = 2 + (int)(level * 0.5f + 0.5f) - 1  - 10;
         }
         #endregion
-        line0End = lenth;
+        line0End = length;
         list = new List<DataRegion>();
         choseList = new List<DataRegionSizeType>();
 
@@ -86,12 +86,12 @@ public class DataMap
         region.SetNumber(number);
         // The bottom segment counts as the first one; the loop adds the remaining segments, with
         // the last forced to TOP.
-        lenth -= 1;
+        length -= 1;
         list.Add(region);
 
-        while (lenth > 0)
+        while (length > 0)
         {
-            if (lenth == 1)
+            if (length == 1)
             {
                 choseList.Clear();
                 choseList.Add(DataRegionSizeType.TOP);
@@ -111,8 +111,8 @@ public class DataMap
             list.Add(region);
 
 
-            lenth -= 1;
-            if (lenth==0)
+            length -= 1;
+            if (length==0)
             {
                 break;
             }
@@ -158,7 +158,7 @@ public class DataMap
         {
             List<DataRegion> tempList = new List<DataRegion>();
             //分支路长度
-            int branchLenth = CountLineNumberZero();
+            int branchLength = CountLineNumberZero();
 
             ChoseRight(entryNode);
 
@@ -171,7 +171,7 @@ public class DataMap
 
             lastNode.SetNumber(number);
 
-            branchLenth -= number;
+            branchLength -= number;
             tempList.Add(lastNode);
             for (int i = 0; i < list.Count; i++)
             {
@@ -182,9 +182,9 @@ public class DataMap
                     return;
                 }
             }
-            while (branchLenth > 0)
+            while (branchLength > 0)
             {
-                if (branchLenth == 1)
+                if (branchLength == 1)
                 {
                     choseList.Clear();
                     choseList.Add(DataRegionSizeType.TOP);
@@ -201,7 +201,7 @@ public class DataMap
                 number++;
                 lastNode.SetNumber(number);
 
-                branchLenth -= 1;
+                branchLength -= 1;
                 tempList.Add(lastNode); 
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -210,7 +210,7 @@ public class DataMap
                         return;
                     }
                 }
-                if (branchLenth == 0)
+                if (branchLength == 0)
                 {
                     break;
                 }
@@ -236,7 +236,7 @@ public class DataMap
         {
             List<DataRegion> tempList = new List<DataRegion>();
             //分支路长度
-            int branchLenth = CountLineNumberZero();
+            int branchLength = CountLineNumberZero();
 
             ChoseLeft(entryNode);
 
@@ -249,7 +249,7 @@ public class DataMap
 
             lastNode.SetNumber(number);
 
-            branchLenth -= number;
+            branchLength -= number;
             tempList.Add(lastNode);
             for (int i = 0; i < list.Count; i++)
             {
@@ -258,9 +258,9 @@ public class DataMap
                     return;
                 }
             }
-            while (branchLenth > 0)
+            while (branchLength > 0)
             {
-                if (branchLenth == 1)
+                if (branchLength == 1)
                 {
                     choseList.Clear();
                     choseList.Add(DataRegionSizeType.TOP);
@@ -277,7 +277,7 @@ public class DataMap
                 number++;
                 lastNode.SetNumber(number);
 
-                branchLenth -= 1;
+                branchLength -= 1;
                 tempList.Add(lastNode);
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -286,7 +286,7 @@ public class DataMap
                         return;
                     }
                 }
-                if (branchLenth == 0)
+                if (branchLength == 0)
                 {
                     break;
                 }
@@ -314,123 +314,123 @@ public class DataMap
 
         // New segments are placed relative to the last cell of the previous one, always two units
         // higher, with a sideways shift of half a width for left or right types.
-        int Endindex = last.arr.Length - 1;
+        int endIndex = last.arr.Length - 1;
         if (type == DataRegionSizeType.V_M_长10_5层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.V_M_长10_4层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.V_M_长10_3层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.H_L_长5_5层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.H_R_长5_5层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.H_R_长3_3层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.H_L_长3_3层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.V_L_长5_5层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.V_R_长5_5层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.TOP)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.V_M_长10_10层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.SIZE2_Left)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 10f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 10f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE2_Right)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 10f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 10f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE3)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.SIZE4_Left)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE4_Right)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE5)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.SIZE6_Left)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE6_Right)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE7_Left)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 8f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 8f * 0.5f;
         }
         else if (type == DataRegionSizeType.SIZE7_Right)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 8f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 8f * 0.5f;
 
         }
         else if (type == DataRegionSizeType.SIZE8)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.V_M_长10_6层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.V_M_长10_7层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.H_L_1)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.H_R_1)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 3f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 3f * 0.5f;
         }
         else if (type == DataRegionSizeType.V_M_长3_6层)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f;
         }
         else if (type == DataRegionSizeType.H_L_6层_1)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.left * 5f * 0.5f;
         }
         else if (type == DataRegionSizeType.H_R_2)
         {
-            setUpPos = last.arr[Endindex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
+            setUpPos = last.arr[endIndex].posFloor + Vector3.up * 2f + Vector3.right * 5f * 0.5f;
         }
         // Types not listed above yield the origin.
         return setUpPos;

@@ -1174,7 +1174,7 @@ public class DataRegion
 		//长方形宽度为最左的点(包括地板) 到最右(包括地板)的绝对值
 		float minX = arr[0].posFloor.x;
 		float maxX = arr[0].posFloor.x;
-		int mixXIndex = 0;
+		int minXIndex = 0;
 		int maxXIndex = 0;
 		//先求最大，最小的横坐标数
 		for (int i = 1; i < arr.Length; i++)
@@ -1186,7 +1186,7 @@ public class DataRegion
 			if (px <= minX)
 			{
 				minX = px;
-				mixXIndex = i;
+				minXIndex = i;
 			}
 		}
 		for (int i = 1; i < arr.Length; i++)
@@ -1201,7 +1201,7 @@ public class DataRegion
 			}
 		}
 		//找出最小最大要加上或减去距离地板的一半的长度
-		minX -= arr[mixXIndex].arr.Length * 0.5f;
+		minX -= arr[minXIndex].arr.Length * 0.5f;
 		// Floor length is read as arr[k].arr.Length, so each DataFloor's inner array length is
 		// taken as its length in world units. Example for Size2_Right: the centres run from 0 to
 		// 80, the floors are 10 long, so minX = -5, maxX = 85 and width = 90.
