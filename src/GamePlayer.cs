@@ -1583,7 +1583,7 @@ public class GamePlayer : MonoBehaviour
             jumpsack = Instantiate(GameRoot.Instance.jumpsack_prefab);
             jumpsack.Init();
         }
-        GamePool.SpawnUseJumapscak(this);
+        GamePool.SpawnUseJumpSack(this);
 
         jumpsack.transform.SetParent(transform);
         jumpsack.transform.localPosition = Vector3.up * 1;

@@ -41,7 +41,7 @@ public static class GamePool
     public static GameDialogBox SpawnGameDialogBox(MonoBehaviour caller) { return Spawn("Prefabs/GameDialogBox").GetComponent<GameDialogBox>(); }
     public static GameLine SpawnGameLine(MonoBehaviour caller) { return Spawn("Prefabs/GameLine").GetComponent<GameLine>(); }
     public static GameObject SpawnUICoin(MonoBehaviour caller) { return Spawn("UI/UICoin", UIRoot.Instance.canvas); }
-    public static GameObject SpawnUIJumpscak(MonoBehaviour caller) { return Spawn("UI/UIJumpsack", UIRoot.Instance.canvas); }
+    public static GameObject SpawnUIJumpsack(MonoBehaviour caller) { return Spawn("UI/UIJumpsack", UIRoot.Instance.canvas); }
     #endregion
 
     #region 特效
@@ -77,7 +77,7 @@ public static class GamePool
     public static void SpawnWin(MonoBehaviour caller) { Play("Sounds/Win"); }
     public static void SpawnSadbg(MonoBehaviour caller) { Play("Sounds/Sadbg"); }
     public static void SpawnGetJumpSack(MonoBehaviour caller) { Play("Sounds/GetJumpSack"); }
-    public static void SpawnUseJumapscak(MonoBehaviour caller) { Play("Sounds/UseJumpSack"); }
+    public static void SpawnUseJumpSack(MonoBehaviour caller) { Play("Sounds/UseJumpSack"); }
     public static void SpawnGetPlane(MonoBehaviour caller) { Play("Sounds/GetPlane"); }
     public static void SpawnUsePlane(MonoBehaviour caller) { Play("Sounds/UsePlane"); }
     public static void Spawn路人男声(MonoBehaviour caller) { Play("Sounds/路人男声"); }

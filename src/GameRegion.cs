@@ -3837,7 +3837,7 @@ public class GameRegion : MonoBehaviour
 
     }
     //提升人概率
-    public float SetRunningManRate()
+    public float GetRunningManRate()
     {
         float rate = 0.3f + GamePref.sInstance.CurrentLevel * 0.02f;
 
@@ -3900,12 +3900,12 @@ public class GameRegion : MonoBehaviour
 
     /// <summary>
     /// Ten fixed rows. Rows 2 and 6 each get a walker with the level-based chance from
-    /// SetRunningManRate.
+    /// GetRunningManRate.
     /// </summary>
     public void Size1_5()
     {
         hvType = HV.VERTICAL;
-        name = string.Format("Size1_5");
+        name = "Size1_5";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -3933,7 +3933,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -3961,7 +3961,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -3993,7 +3993,7 @@ public class GameRegion : MonoBehaviour
     public void Size1_6()
     {
         hvType = HV.VERTICAL;
-        name = string.Format("Size1_6");
+        name = "Size1_6";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4039,7 +4039,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4071,7 +4071,7 @@ public class GameRegion : MonoBehaviour
     public void Size1_7()
     {
         hvType = HV.VERTICAL;
-        name = string.Format("Size1_7");
+        name = "Size1_7";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4108,7 +4108,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4123,7 +4123,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4155,7 +4155,7 @@ public class GameRegion : MonoBehaviour
     public void Size1_8()
     {
         hvType = HV.VERTICAL;
-        name = string.Format("Size1_8");
+        name = "Size1_8";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4189,7 +4189,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4213,7 +4213,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].arrItem[2].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4240,7 +4240,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Size1_9()
     {
-        name = string.Format("Size1_9");
+        name = "Size1_9";
         hvType = HV.VERTICAL;
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
@@ -4308,7 +4308,7 @@ public class GameRegion : MonoBehaviour
             {
                 arr_Child[i].Close();
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -4437,7 +4437,7 @@ public class GameRegion : MonoBehaviour
     public void Size1_11()
     {
         hvType = HV.VERTICAL;
-        name = string.Format("Size1_11");
+        name = "Size1_11";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4478,7 +4478,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Size1_12()
     {
-        name = string.Format("Size1_12");
+        name = "Size1_12";
         if (data != null)
         {
             hvType = data.hvtype;
@@ -4574,7 +4574,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Size1_13()
     {
-        name = string.Format("Size1_13");
+        name = "Size1_13";
         if (data != null)
         {
             hvType = data.hvtype;
@@ -4672,7 +4672,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Size1_14()
     {
-        name = string.Format("Size1_14");
+        name = "Size1_14";
         if (data != null)
         {
             hvType = data.hvtype;
@@ -4801,7 +4801,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size2_Left_1");
+        name = "Size2_Left_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4851,7 +4851,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size2_Right_1");
+        name = "Size2_Right_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4914,7 +4914,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size3_1");
+        name = "Size3_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -4958,7 +4958,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size3_2");
+        name = "Size3_2";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5005,7 +5005,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size3_3");
+        name = "Size3_3";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5053,7 +5053,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size4_Left_1");
+        name = "Size4_Left_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5107,7 +5107,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size4_Right_1");
+        name = "Size4_Right_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5199,7 +5199,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_1");
+        name = "Size5_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5217,7 +5217,7 @@ public class GameRegion : MonoBehaviour
             if (i % 2 == 0)
             {
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -5232,7 +5232,7 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public void Size5_2()
     {
-        name = string.Format("Size5_2");
+        name = "Size5_2";
         if (data != null)
         {
             hvType = data.hvtype;
@@ -5258,7 +5258,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -5280,7 +5280,7 @@ public class GameRegion : MonoBehaviour
                 if (i != arr_Child.Length - 1)
                 {
                     float rand = UnityEngine.Random.value;
-                    if (rand < SetRunningManRate())
+                    if (rand < GetRunningManRate())
                     {
                         CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                     }
@@ -5301,7 +5301,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_3");
+        name = "Size5_3";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5319,7 +5319,7 @@ public class GameRegion : MonoBehaviour
                 arr_Child[i].Close();
 
                 float rand = UnityEngine.Random.value;
-                if (rand < SetRunningManRate())
+                if (rand < GetRunningManRate())
                 {
                     CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                 }
@@ -5341,7 +5341,7 @@ public class GameRegion : MonoBehaviour
                 if (i != arr_Child.Length - 1)
                 {
                     float rand = UnityEngine.Random.value;
-                    if (rand < SetRunningManRate())
+                    if (rand < GetRunningManRate())
                     {
                         CreatRunningMan(arr_Child[i].transform.position + Vector3.up * 0.1f, arr_Child[i]);
                     }
@@ -5366,7 +5366,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_4");
+        name = "Size5_4";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5406,7 +5406,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_5");
+        name = "Size5_5";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5495,7 +5495,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size5_6");
+        name = "Size5_6";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5593,7 +5593,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size6_Left_1");
+        name = "Size6_Left_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5644,7 +5644,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size6_Right_1");
+        name = "Size6_Right_1";
         arr_Child = new GameFloor[10];
         int len = arr_Child.Length;
 
@@ -5703,7 +5703,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size7_Left_1");
+        name = "Size7_Left_1";
         arr_Child = new GameFloor[14];
         int len = arr_Child.Length;
 
@@ -5828,7 +5828,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size7_Left_2");
+        name = "Size7_Left_2";
         arr_Child = new GameFloor[14];
         int len = arr_Child.Length;
 
@@ -5984,7 +5984,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size7_Right_1");
+        name = "Size7_Right_1";
         arr_Child = new GameFloor[14];
         int len = arr_Child.Length;
 
@@ -6128,7 +6128,7 @@ public class GameRegion : MonoBehaviour
         }
 
 
-        name = string.Format("Size7_Right_2");
+        name = "Size7_Right_2";
         arr_Child = new GameFloor[14];
         int len = arr_Child.Length;
 
@@ -6740,21 +6740,13 @@ public class GameRegion : MonoBehaviour
 
         // Example: floors spanning x from -5 to 5 and y from -0.5 to 18.5 give width 10, high 19
         // and pivot (-5, -0.5).
-        var width = x_Max - x_Min;
-
-        var high = y_Max - y_Min;
-
-
-
         // The pivot is the bottom-left corner in world space, not the transform position.
         // Func_是否相交 measures width and high from this corner.
-        var pivot = new Vector2(x_Min, y_Min);
+        pivot = new Vector2(x_Min, y_Min);
 
-        this.pivot = pivot;
+        width = x_Max - x_Min;
 
-        this.width = width;
-
-        this.high = high;
+        high = y_Max - y_Min;
 
     }
 

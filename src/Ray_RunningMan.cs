@@ -47,7 +47,7 @@ public class Ray_RunningMan : MonoBehaviour
                     player.StopMove();
                     man.StopMove();
 
-                    GameObject go = GamePool.SpawnUIJumpscak(this);
+                    GameObject go = GamePool.SpawnUIJumpsack(this);
                     go.transform.localScale = Vector3.zero;
                     go.transform.DORotate(Vector3.up * 360, 1.5f, RotateMode.FastBeyond360);
                     // The icon pops up and then settles: it scales to 0.6 over 0.5s and then to
