@@ -92,7 +92,7 @@ public class BGStar :MonoBehaviour
     {
         SpriteRenderer childGraphic = GetComponent<SpriteRenderer>();
         // Fades the star to transparent over 3 to 5 seconds and back, forever (-1 loops, Yoyo).
-        DG.Tweening.ShortcutExtensions43.DOFade(childGraphic, 0.0f, UnityEngine.Random.Range(3f, 5f)).SetLoops(-1, DG.Tweening.LoopType.Yoyo);
+        childGraphic.DOFade(0.0f, Random.Range(3f, 5f)).SetLoops(-1, LoopType.Yoyo);
     }
 }
 

@@ -165,7 +165,7 @@ public class GameFloor : MonoBehaviour
             {
                 if(j == indexArr[i])
                 {
-                    arrItem[j].ChangShapeType(type);
+                    arrItem[j].ChangeShapeType(type);
                 }
             }
         }

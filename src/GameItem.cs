@@ -82,7 +82,7 @@ public class GameItem : MonoBehaviour
         return shape;
     }
     
-    public void ChangShapeType(ItemShape.ShapeType type)
+    public void ChangeShapeType(ItemShape.ShapeType type)
     {
         // Only the change to Bottom_Disappear is handled. Other types, or an item without a
         // Bottom, do nothing.

@@ -240,7 +240,7 @@ public class GamePlayer : MonoBehaviour
                 if (jumpCount > 0)
                 {
                     //空中再次跳
-                    ContinusJump();
+                    ContinuousJump();
                     jumpCount--;
                 }
                 else
@@ -253,12 +253,12 @@ public class GamePlayer : MonoBehaviour
         {
             transform.position += forward * playerJumpForwardSpeed * Time.fixedDeltaTime;
             transform.position += Vector3.down * playerDropSpeed * Time.fixedDeltaTime;
-            // While falling, a pending tap tries an air jump. ContinusJump only fires when floors
+            // While falling, a pending tap tries an air jump. ContinuousJump only fires when floors
             // are found both below and above, so the tap may be consumed without effect.
             if (jumpCount > 0)
             {
                 //空中再次跳
-                ContinusJump();
+                ContinuousJump();
                 jumpCount--;
             }
         }
@@ -657,7 +657,7 @@ public class GamePlayer : MonoBehaviour
     /// <summary>
     /// 三连跳
     /// </summary>
-    public void ContinusJump()
+    public void ContinuousJump()
     {
         if (curState == PlayerState.state_FailDrop || curState == PlayerState.state_JumpSack || curState == PlayerState.state_StopMove)
         {

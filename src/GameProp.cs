@@ -133,10 +133,10 @@ public class GameProp : MonoBehaviour
             // 玩家高一些
             if (UnityEngine.Random.value < 0.5)
             {
-                Vector3 target = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z) + Vector3.up * 2;
+                Vector3 target = transform.localPosition + Vector3.up * 2;
                 if (target.y > 16)
                 {
-                    target = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z) + Vector3.up;
+                    target = transform.localPosition + Vector3.up;
                 }
                 if (target.y > 16)
                 {
@@ -146,14 +146,14 @@ public class GameProp : MonoBehaviour
             }
             else
             {
-                Vector3 target = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z) + Vector3.up * 4;
+                Vector3 target = transform.localPosition + Vector3.up * 4;
                 if (target.y > 16)
                 {
-                    target = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z) + Vector3.up * 2;
+                    target = transform.localPosition + Vector3.up * 2;
                 }
                 if (target.y > 16)
                 {
-                    target = new Vector3(transform.localPosition.x, transform.localPosition.y, transform.localPosition.z) + Vector3.up;
+                    target = transform.localPosition + Vector3.up;
                 }
                 if (target.y > 16)
                 {
@@ -168,10 +168,10 @@ public class GameProp : MonoBehaviour
     {
         // The child model is parented under this prop. Sphere and JianTou must exist by those
         // names.
-        var mo = Instantiate(GameRoot.Instance.gameProp_left_sphere, transform);
+        var model = Instantiate(GameRoot.Instance.gameProp_left_sphere, transform);
         type = PropType.Left_Sphere;
-        sphere = mo.transform.Find("Sphere");
-        jianTou = mo.transform.Find("JianTou");
+        sphere = model.transform.Find("Sphere");
+        jianTou = model.transform.Find("JianTou");
         // 根据那一关选择颜色
         SetColor();
 
@@ -181,10 +181,10 @@ public class GameProp : MonoBehaviour
 
     public void CreatRight_Sphere()
     {
-        var mo = Instantiate(GameRoot.Instance.gameProp_right_sphere, transform);
+        var model = Instantiate(GameRoot.Instance.gameProp_right_sphere, transform);
         type = PropType.Right_Sphere;
-        sphere = mo.transform.Find("Sphere");
-        jianTou = mo.transform.Find("JianTou");
+        sphere = model.transform.Find("Sphere");
+        jianTou = model.transform.Find("JianTou");
         // 根据那一关选择颜色
         SetColor();
 

@@ -454,8 +454,8 @@ public class GameRunningMan : MonoBehaviour
     void ShowDialogBox()
     {
         talk = true;
-        var Dialogbox = GamePool.SpawnGameDialogBox(this);
-        Dialogbox.Init(this.transform);
+        var dialogBox = GamePool.SpawnGameDialogBox(this);
+        dialogBox.Init(this.transform);
     }
     private bool motion = false;
     public void RandomMotion()

@@ -47,21 +47,21 @@ public class ItemShape : MonoBehaviour
         switch (GameRoot.Instance.curStyle)
         {
             case MapStyleType.Style1:
-                s1.gameObject.SetActive(true);
-                s2.gameObject.SetActive(false);
-                s3.gameObject.SetActive(false);
+                s1.SetActive(true);
+                s2.SetActive(false);
+                s3.SetActive(false);
                 break;
 
             case MapStyleType.Style2:
-                s1.gameObject.SetActive(false);
-                s2.gameObject.SetActive(true);
-                s3.gameObject.SetActive(false);
+                s1.SetActive(false);
+                s2.SetActive(true);
+                s3.SetActive(false);
                 break;
 
             case MapStyleType.Style3:
-                s1.gameObject.SetActive(false);
-                s2.gameObject.SetActive(false);
-                s3.gameObject.SetActive(true);
+                s1.SetActive(false);
+                s2.SetActive(false);
+                s3.SetActive(true);
                 break;
 
             default:
@@ -129,8 +129,8 @@ public class ItemShape : MonoBehaviour
 
     public void s1s2s3SetNoActive()
     {
-        s1.gameObject.SetActive(false);
-        s2.gameObject.SetActive(false);
-        s3.gameObject.SetActive(false);
+        s1.SetActive(false);
+        s2.SetActive(false);
+        s3.SetActive(false);
     }
 }

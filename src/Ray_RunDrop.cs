@@ -34,8 +34,8 @@ public class Ray_RunDrop : MonoBehaviour {
         {
              pos = transform.position + Vector3.up * player.rayHigh;
              ray_down = new Ray(pos, Vector3.down);
-            bool re = Physics.Raycast(ray_down, out hit_down, player.rayGround.length, 1 << 10);
-            if (re == false)
+            bool hitFloor = Physics.Raycast(ray_down, out hit_down, player.rayGround.length, 1 << 10);
+            if (hitFloor == false)
             {
                 if (player.curState == PlayerState.state_Run)
                 {//发射射线开始

@@ -181,7 +181,7 @@ public class RuleTests : GameTest
         host.Tap();
         var floor = Player.curGameFloor;
         var item = ItemAhead(1.5f);
-        item.ChangShapeType(ItemShape.ShapeType.Bottom_Disappear);
+        item.ChangeShapeType(ItemShape.ShapeType.Bottom_Disappear);
         var wall = Player.CurDir == PlayerDir.TOTHELEFT ? floor.arrItem.First() : floor.arrItem.Last();
         (Player.CurDir == PlayerDir.TOTHELEFT ? floor.left : floor.right).gameObject.SetActive(false);
         var shape = wall.CreatItem(Player.CurDir == PlayerDir.TOTHELEFT ? ItemShape.ShapeType.Left_Disappear : ItemShape.ShapeType.Right_Disappear);
