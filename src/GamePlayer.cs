@@ -1561,10 +1561,6 @@ public class GamePlayer : MonoBehaviour
 
     #endregion
 
-    /// <summary>
-    /// 新的处理方式
-    /// </summary>
-    /// <returns></returns>
     IEnumerator UseJumpSack()
     {
         GameRoot.Instance.CurGameState = GameState.DoingSomething;

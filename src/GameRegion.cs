@@ -239,7 +239,6 @@ public class GameRegion : MonoBehaviour
 
         bool spec = false;
         arr_Child = new GameFloor[6];
-        int len = arr_Child.Length;
 
 
         for (int i = 0; i < arr_Child.Length; i++)
@@ -303,7 +302,6 @@ public class GameRegion : MonoBehaviour
 
         bool spec = false;
         arr_Child = new GameFloor[6];
-        int len = arr_Child.Length;
         int level = UnityEngine.Random.Range(9, 11);
 
         for (int i = 0; i < arr_Child.Length; i++)
@@ -6760,25 +6758,25 @@ public class GameRegion : MonoBehaviour
     {
         if (type == PropType.Left_Sphere)
         {
-            GameProp go = GameObject.Instantiate(GameRoot.Instance.gameProp_prefab, transform);
+            GameProp prop = GameObject.Instantiate(GameRoot.Instance.gameProp_prefab, transform);
 
             // pos is local to this region. ResetGameRegion restores the same local position from
             // the stored start value.
-            go.SetParentPos(transform, pos);
+            prop.SetParentPos(transform, pos);
 
-            go.CreatLeft_Sphere();
+            prop.CreatLeft_Sphere();
 
-            return go;
+            return prop;
         }
         else if (type == PropType.Right_Sphere)
         {
-            GameProp go = GameObject.Instantiate(GameRoot.Instance.gameProp_prefab, transform);
+            GameProp prop = GameObject.Instantiate(GameRoot.Instance.gameProp_prefab, transform);
 
-            go.SetParentPos(transform, pos);
+            prop.SetParentPos(transform, pos);
 
-            go.CreatRight_Sphere();
+            prop.CreatRight_Sphere();
 
-            return go;
+            return prop;
         }
 
 
@@ -6791,24 +6789,24 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public GameRunningMan CreatRunningMan(Vector3 pos, GameFloor floor)
     {
-        GameRunningMan go = GameObject.Instantiate(GameRoot.Instance.runningMan_prefab, transform);
+        GameRunningMan man = GameObject.Instantiate(GameRoot.Instance.runningMan_prefab, transform);
 
-        go.transform.position = pos;
+        man.transform.position = pos;
 
-        go.Init();
+        man.Init();
 
         // RandomType runs only here, not in the closed variant. Only active walkers get a random
         // type.
-        go.RandomType();
+        man.RandomType();
 
-        GameRoot.Instance.manList.Add(go);
+        GameRoot.Instance.manList.Add(man);
 
         floor.existGameMan = true;
 
-        floor.human = go;
+        floor.human = man;
 
 
-        return go;
+        return man;
     }
     /// <summary>
     /// Same bookkeeping as CreatRunningMan, but the walker is put into its closed state right after
@@ -6816,21 +6814,21 @@ public class GameRegion : MonoBehaviour
     /// </summary>
     public GameRunningMan CreatRunningMan_Close(Vector3 pos, GameFloor floor)
     {
-        GameRunningMan go = GameObject.Instantiate(GameRoot.Instance.runningMan_prefab, transform);
+        GameRunningMan man = GameObject.Instantiate(GameRoot.Instance.runningMan_prefab, transform);
 
-        go.transform.position = pos;
+        man.transform.position = pos;
 
-        go.Init();
+        man.Init();
 
-        go.Close();
+        man.Close();
 
-        GameRoot.Instance.manList.Add(go);
+        GameRoot.Instance.manList.Add(man);
 
         floor.existGameMan = true;
 
-        floor.human = go;
+        floor.human = man;
 
 
-        return go;
+        return man;
     }
 }

@@ -31,8 +31,8 @@ public class Trigger_GetCoin : MonoBehaviour {
             // last because CoinAnimation runs on the coin.
             GamePref.sInstance.Coin+=1;
             GamePool.SpawnGetCoin(this);
-            GameCoin go=coll.GetComponent<GameCoin>();
-            go.CoinAnimation();
+            GameCoin coin=coll.GetComponent<GameCoin>();
+            coin.CoinAnimation();
             GamePool.Despawn(coll);
         }
     }
